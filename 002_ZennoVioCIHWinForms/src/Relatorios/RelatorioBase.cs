@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using FastReport.Export.Pdf;
+using FastReport;
+using PelririoComum.PrototipoCriador.Criadores.Fachada;
+using PelririoFramework.Seguranca.Contexto;
+using PelririoComum.PrototipoCriador.Interfaces.DominioProblema;
+using ZennoVio.DominioProblema.Relatórios;
+
+
+namespace ZennoVio.CIH_WinForms.Relatorios
+{
+   public class RelatorioBase
+    {
+       protected Report Relatorio;
+
+        public RelatorioPadrao ObtenhaDadosRelatorioPadrao()
+        {
+            // Requires a logged-in company in the session under the key "EmpresaLogada". The
+            // header is re-read from the company facade rather than taken from the session object.
+            long codigoEmpresa = ContextoPrincipal.Principal.Sessao.ObtenhaItem<IEmpresa>("EmpresaLogada").Codigo;
+
+            var fachada = CriadorFachadaEmpresa.CrieFachadaEmpresa();
+            IEmpresa empresa = fachada.Consultar(codigoEmpresa);
+            
+            var relatorioPadrao = new RelatorioPadrao
+            {
+                Empresa = empresa.Nome,
+                CidadeUF = empresa.Cidade.Nome + "-" + empresa.Cidade.Estado.Sigla,
+                Cnpj = empresa.Cnpj,
+                InscricaoEstadual = empresa.InscricaoEstadual,
+                Telefone = empresa.Telefone,
+                Endereco = empresa.Endereco + ", " + empresa.Bairro,
+                DataEmissao = DateTime.Now,
+                Versao =empresa.Versao,
+                Rodape = "Empresa Exemplo - www.empresa-exemplo.example"
+            };
+            return relatorioPadrao;
+        }
+
+        public string ObtenhaDiretorio(string nameSpace)
+        {
+            //// Caso o arquivo não seja encontrado no diretório padrão C:\PELRIRIO\... ou caso o namespace seja diferente do diretório,
+            /// passar o path correto do relatório
+            string s;
+            var diretorio = "D:\\Desenvolvimento\\PublicoPontoNet\\Bibliotecas";
+            var nomeNameSpace = nameSpace.Split('.');
+            // Removes every occurrence of the first segment, then the leading dot. For example,
+            // "ZennoVio.Relatorios.Industria" becomes "Relatorios.Industria", then
+            // "Relatorios\Industria".
+            s = nameSpace.Replace(nomeNameSpace[0],"");
+            s = s.Remove(0,1);
+            s = s.Replace(".", "\\");
+
+            // The development library folder wins whenever it exists. Otherwise the path falls
+            // under C:\PELRIRIO, e.g. C:\PELRIRIO\Relatorios\Industria\.
+            if(Directory.Exists(diretorio))
+                s =diretorio + '\\' + s;
+            else
+                s = @"C:\PELRIRIO\" + s;
+            
+
+            // The trailing backslash lets callers append the .frx file name directly.
+            return s + @"\";
+        }
+
+        public void Visualizar(bool modal = true)
+        {
+            // exibe o relatorio em Preview 
+            Relatorio.Show(modal);
+        }
+
+        public void ExibirDesign(bool modal = false)
+        {
+            //Exibe o relatorio em Design
+            Relatorio.Design(modal);
+        }
+
+        public void Imprimir(bool exibirDialogo = true, string impressora = "")
+        {
+             //Permite imprimir o relatório
+            Relatorio.PrintSettings.ShowDialog = exibirDialogo;
+            // An empty printer name is passed straight to FastReport's print settings.
+            Relatorio.PrintSettings.Printer = impressora;
+            Relatorio.Print();
+
+        }
+
+
+        public void ExportarPdf(string arquivo)
+        {
+             // Export o relatório em .pdf
+            Relatorio.Prepare();
+            Relatorio.Export(new PDFExport(), @arquivo);
+            
+
+        }
+
+
+
+    }
+}
