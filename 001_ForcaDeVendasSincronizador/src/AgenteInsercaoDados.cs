@@ -1,5 +1,4 @@
 using System;
-using SabreFramework.DataAccess.Interface;
 using SabreFramework.DataAccess;
 using System.Xml;
 using ForcaDeVendasWS.DominioProblema.DTO;
@@ -15,7 +14,6 @@ using ForcaDeVendas.DominioProblema.Mobilidade;
 using ForcaDeVendas.FachadaPersistencia.Fachadas.Mobilidade;
 using ForcaDeVendas.DominioProblema;
 using ForcaDeVendasWS.DominioProblema.Uteis;
-using ForcaDeVendasWS.DominioProblema.Uteis.Servicos;
 using ForcaDeVendas.DominioProblema.Enumeradores;
 using SabreFramework.Utilitarios;
 using SabreFramework.DominioProblema;
@@ -105,7 +103,7 @@ namespace ForcaDeVendas.Sincronizador
                     if (!ArquivoEmUso(fileInfo.FullName))
                     {
                         var doc = new XmlDocument();
-                        doc.Load(fileInfo.FullName);
+                        doc.Load(new MemoryStream(File.ReadAllBytes(fileInfo.FullName)));
 
                         XmlNodeList elemList;
                         string OC = "";
@@ -136,7 +134,7 @@ namespace ForcaDeVendas.Sincronizador
                             // Archiving comes before deletion, so a zip failure throws past the
                             // delete and the file stays pending.
                             UtilitarioZip.CompactarSalvarWithPath(fileInfo.Name, doc, @"C:\SABRE\ForcaDeVendas\ArquivosConcluidos");
-                            UtilitarioZip.RemovaSeExistir(@"C:\SABRE\ForcaDeVendas\ArquivosPendentes\" + fileInfo.Name);
+                            UtilitarioZip.RemovaSeExistir(fileInfo.FullName);
                             _utilitarioLogXml.AdicionarItemNoLogImportacao("Sucesso!", "Arquivo: " + fileInfo.Name + " do Aparelho: " + cred.Modelo + ", foi importado com êxito! ");
 
                         }
@@ -313,7 +311,7 @@ namespace ForcaDeVendas.Sincronizador
 
 
                     if (!string.IsNullOrEmpty(movimentacao.Observacoes))
-                        movimentacao.Observacoes = movimentacao.Observacoes;
+                        movimentacao.Observacoes = UtilitarioTexto.RemoverCaracteresEspeciais(movimentacao.Observacoes);
                    
                   
                     FachadaMovimentacaoMbl fachadaMbl = new FachadaMovimentacaoMbl();
@@ -440,7 +438,7 @@ namespace ForcaDeVendas.Sincronizador
                     // Null becomes empty so that the Length check below cannot throw.
                     cliente.Pessoa.OrgaoEmissor = string.IsNullOrEmpty(cliente.Pessoa.OrgaoEmissor) ? "" : cliente.Pessoa.OrgaoEmissor;
                     cliente.Pessoa.NumeroRegistro = string.IsNullOrEmpty(cliente.Pessoa.NumeroRegistro) ? "" : cliente.Pessoa.NumeroRegistro;
-                    cliente.Pessoa.NumeroRegistro = cliente.Pessoa.NumeroRegistro.Length > 14 ? cliente.Pessoa.NumeroRegistro.Substring(1, 14) : cliente.Pessoa.NumeroRegistro;
+                    cliente.Pessoa.NumeroRegistro = cliente.Pessoa.NumeroRegistro.Length > 14 ? cliente.Pessoa.NumeroRegistro.Substring(0, 14) : cliente.Pessoa.NumeroRegistro;
                     cliente.Pessoa.InscricaoEstadual = string.IsNullOrEmpty(cliente.Pessoa.InscricaoEstadual) ? "" : cliente.Pessoa.InscricaoEstadual;
 
                     var consulta = new FachadaConsultaGenerica().LocalizeClienteMobilidadePorCpfOuCnpj(cliente.Pessoa.CpfCnpj);

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using MetroFramework.Forms;
 using SabreFramework.DataAccess;
-using SabreFramework.DataAccess.Interface;
 
 namespace ForcaDeVendas.Sincronizador
 {
