@@ -135,3 +135,16 @@ namespace SabreSuite.SabreAutomacao.PrototipoCriador.Interfaces.DominioProblema
         string Sigla { get; set; }
     }
 }
+
+namespace SabreSuite.SabreAutomacao.PrototipoCriador.Criadores.DominioProblema
+{
+    using SabreSuite.SabreAutomacao.PrototipoCriador.Interfaces.DominioProblema;
+
+    /// <summary>The stored form of a unit of measure (the store writes it with its type name).</summary>
+    public class UnidadeMedida : IUnidadeMedida
+    {
+        public long Codigo { get; set; }
+        public string Nome { get; set; }
+        public string Sigla { get; set; }
+    }
+}

@@ -1,8 +1,8 @@
 using EtiquetaUtils.Model;
 using FastReport.DevComponents.DotNetBar;
 using FastReport.Table;
-using PelririoFramework.DominioProblema;
-using PelririoFramework.Utilitarios;
+using SabreFramework.DominioProblema;
+using SabreFramework.Utilitarios;
 using ZennoVio.CIH_WinForms.Cadastros;
 using ZennoVio.CIH_WinForms.Configurações;
 using ZennoVio.CIH_WinForms.Consultas;

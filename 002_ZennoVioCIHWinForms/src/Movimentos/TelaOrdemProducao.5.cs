@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PelririoFramework.DominioProblema;
+using SabreFramework.DominioProblema;
 using PelririoFramework.WinForms.Relatorio.ControleRelatorios;
 using ZennoVio.CIH_WinForms.Relatórios;
 using ZennoVio.Controladores.Movimentos;

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using FastReport.Export.Pdf;
 using FastReport;
-using PelririoComum.PrototipoCriador.Criadores.Fachada;
-using PelririoFramework.Seguranca.Contexto;
-using PelririoComum.PrototipoCriador.Interfaces.DominioProblema;
+using SabreComum.PrototipoCriador.Criadores.Fachada;
+using SabreFramework.Seguranca.Contexto;
+using SabreComum.PrototipoCriador.Interfaces.DominioProblema;
 using ZennoVio.DominioProblema.Relatórios;
 
 

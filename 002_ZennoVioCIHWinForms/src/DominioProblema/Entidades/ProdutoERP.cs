@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using SabreSuite.SabreAutomacao.PrototipoCriador.Interfaces.DominioProblema;
+
+namespace ZennoVio.DominioProblema.Entidades
+{
+    /// <summary>A product of the ERP's master register, with the units it is handled in (the first is its main unit).</summary>
+    public class ProdutoERP
+    {
+        public string Codigo { get; set; }
+        public string Nome { get; set; }
+        public List<IUnidadeMedida> Unidades { get; set; } = new List<IUnidadeMedida>();
+    }
+}
