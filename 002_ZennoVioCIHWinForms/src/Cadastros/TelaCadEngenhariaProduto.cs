@@ -42,9 +42,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 filtroConsulta.TipoDeDado = ETipoDeDado.Inteiro;
                 filtroConsulta.Condicao = txtCodigoPI.Text;
                 var retorno = new CtrlConsultaCadastros().Consultar(filtroConsulta);
-                // The first result is taken without checking Count. ObterOperador checks Count
-                // before doing the same.
-                RetornoConsulta cadastros = retorno[0];
+                // An empty result leaves the blank product, as ObterOperador does.
+                RetornoConsulta cadastros = retorno.Count > 0 ? retorno[0] : null;
                 if (cadastros != null)
                     produto = controladorProdudoAcabado.ObterProdutoAcabado(cadastros.Codigo);
             }
@@ -87,7 +86,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 filtroConsulta.TipoDeDado = ETipoDeDado.Inteiro;
                 filtroConsulta.Condicao = TxtCodigoRefugo.Text;
                 var retorno = new CtrlConsultaCadastros().Consultar(filtroConsulta);
-                RetornoConsulta cadastros = retorno[0];
+                RetornoConsulta cadastros = retorno.Count > 0 ? retorno[0] : null;
                 if (cadastros != null)
                     refugo = controladorRefugo.ObterRefugoPorCodgio(long.Parse(cadastros.Codigo));
             }
@@ -131,7 +130,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                     filtroConsulta.TipoDeDado = ETipoDeDado.Numerico;
                     filtroConsulta.Condicao = txtCodPlano.Text;
                     var retorno = new CtrlConsultaCadastros().Consultar(filtroConsulta);
-                    RetornoConsulta cadastros = retorno[0];
+                    RetornoConsulta cadastros = retorno.Count > 0 ? retorno[0] : null;
                     if (cadastros != null)
                     {
                         plano = ctrlPlano.ObterPlanoProducaoPorCodigo(long.Parse(cadastros.Codigo));
@@ -170,7 +169,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 filtroConsulta.TipoDeDado = ETipoDeDado.Inteiro;
                 filtroConsulta.Condicao = txtCodigoMP.Text;
                 var retorno = new CtrlConsultaCadastros().Consultar(filtroConsulta);
-                RetornoConsulta cadastros = retorno[0];
+                RetornoConsulta cadastros = retorno.Count > 0 ? retorno[0] : null;
                 if (cadastros != null) 
                     mp = controladorMP.ObterMateriaPrima(cadastros.Codigo);
             }
@@ -480,9 +479,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 // "01:30:00", the cost is 25.00 × 1.5 = 37.50.
                 mo.CustoMaoDeObra = mo.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(mo.HorasTrabalhadas).TotalHours.ToString());
 
-                // This uses the raw material grid's current row to pick the work centre, as AddMP
-                // does, so the same row must be selected.
-                this.EngProd.Plano.CentrosTrabalho[gridMPCentroTrabalho.CurrentRow.Index].MaoDeObras.Add(mo);
+                // The work centre is the one selected on the labour tab, where the combo was filled.
+                this.EngProd.Plano.CentrosTrabalho[gridMOCentroTrabalho.CurrentRow.Index].MaoDeObras.Add(mo);
 
 
                 centrosTrabalhoBindingSource.ResetBindings(false);
@@ -624,7 +622,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             else if (!char.IsControl(e.KeyChar) && !char.IsDigit(e.KeyChar))
             {
                 e.Handled = true;
-                this.btnAddProdutoSimilar.Enabled = true;
+                this.btnAddProdutoSimilar.Enabled = false;
             }
         }
 
