@@ -5,8 +5,11 @@ using SabreComum.PrototipoCriador.Interfaces.DominioProblema;
 using SabreFramework.DominioProblema.Constantes;
 using SabreFramework.Seguranca.Contexto;
 using ZennoVio.CIH_WinForms.Cadastros;
+using ZennoVio.CIH_WinForms.Consultas;
+using ZennoVio.CIH_WinForms.Movimentos;
 using ZennoVio.CIH_WinForms.Properties;
 using ZennoVio.DominioProblema.Entidades;
+using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.Utilitarios;
 
 namespace ZennoVio.CIH_WinForms.Menus
@@ -48,6 +51,19 @@ namespace ZennoVio.CIH_WinForms.Menus
             Ligar(btnTipoControle, () => new TelaCadTipoControle());
             Ligar(btnResponsavelTecnico, () => new TelaCadResponsavelTecnico());
             Ligar(btnEngenhariaProduto, () => new TelaCadEngenhariaProduto());
+            Ligar(btnApontamentoOM, AbrirApontamentoOM);
+        }
+
+        /// <summary>Asks for the maintenance order; the posting screen opens for the order picked.</summary>
+        private Form AbrirApontamentoOM()
+        {
+            long codigoOM;
+            using (var consulta = new TelaConsultaMovimentos(EConsultaIndustria.OrdemManutencao))
+            {
+                consulta.ShowDialog(this);
+                codigoOM = consulta.CodigoSelecionado;
+            }
+            return codigoOM > 0 ? new TelaApontamentoOM(ETipoApontamento.ApontamentoManutencao, codigoOM) : null;
         }
 
         /// <summary>Enables the entry; a click opens the screen the function returns (none when it returns null).</summary>

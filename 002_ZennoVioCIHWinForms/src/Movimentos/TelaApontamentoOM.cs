@@ -111,20 +111,20 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private void LimpaTela()
         {
             txtCodigo.Text = "0";
-            txtNumero.Text = "";
-            txtOrdemProducao.Text = "";
             dt_DataApontamento.Value = DateTime.Today;
             dt_dataCriacao.Value = DateTime.Today;
             mskHoraApontamento.Text = "000000";
-            txtResponsavel.Text = "";
+            txtResponsavel.Text = "0";
             txtNome.Text = "";
             txtObservacao.Text = "";
 
             txtProduto.Text = "";
             txtNomeProduto.Text = "";
             txtUnidade.Text = "";
-            txtQuantidade.Text = "";
-            
+            txtQuantidade.Text = 0d.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quantidades));
+            // The order, the next number, the status and the stage's product come back from the
+            // order, so a save after clearing still has what it parses.
+            CarregarTelaInicial();
         }
         private void btnSair_Click(object sender, EventArgs e)
         {
@@ -206,6 +206,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 gridApontamentos[0, i].Value = lista[i].Numero;
                 gridApontamentos[1, i].Value = lista[i].DataApontamento.ToString("d");
                 gridApontamentos[2, i].Value =lista[i].HoraApontamento.ToString("T");
+                gridApontamentos[3, i].Value = ((EStatus)lista[i].Status).ToString();
 
             }
         }
@@ -266,7 +267,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // A code of "0" marks a new entry; any other value is sent as an edit.
             ETipoCRUD eTipoCRUD = txtCodigo.Text == "0" ? ETipoCRUD.Inserir : ETipoCRUD.Editar;
 
-            JalteTia.DominioProblema.Retorno retorno = controlador.Salvar(PreencherObjetoTela(), eTipoCRUD);
+            SabreFramework.DominioProblema.Retorno retorno = controlador.Salvar(PreencherObjetoTela(), eTipoCRUD);
 
             MessageBoxIcon icone = new MessageBoxIcon();
             if (retorno.Status == true)
