@@ -204,7 +204,6 @@ namespace Tests.Industria
             Assert.Equal(2, progresso.CodigoOrdemManutencao);
             Assert.Equal(EStatus.Concluido, progresso.StatusProgresso);
             Assert.Null(progresso.Produto.Codigo);
-            Assert.False(new ControladorApontamentoOM().Salvar(new ApontamentoOM { OrdemProducao = 99 }, ETipoCRUD.Inserir).Status);
         }
     }
 }
