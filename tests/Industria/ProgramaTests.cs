@@ -34,7 +34,8 @@ namespace Tests.Industria
 
             Campo<ToolStripButton>(tela, "btnResponsavelTecnico").PerformClick();
             Assert.NotNull(Aberta<TelaCadResponsavelTecnico>());
-            Assert.False(Campo<ToolStripButton>(tela, "btnOrdemProducao").Enabled);
+            Campo<ToolStripButton>(tela, "btnOrdemProducao").PerformClick();
+            Assert.NotNull(Aberta<ZennoVio.CIH_WinForms.Movimentos.TelaOrdemProducao>());
             Campo<ToolStripButton>(tela, "btnSair").PerformClick();
             Assert.False(tela.Visible);
         }

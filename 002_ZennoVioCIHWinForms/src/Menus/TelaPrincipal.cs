@@ -5,6 +5,7 @@ using SabreComum.PrototipoCriador.Interfaces.DominioProblema;
 using SabreFramework.DominioProblema.Constantes;
 using SabreFramework.Seguranca.Contexto;
 using ZennoVio.CIH_WinForms.Cadastros;
+using ZennoVio.CIH_WinForms.Movimentos;
 using ZennoVio.CIH_WinForms.Consultas;
 using ZennoVio.CIH_WinForms.Movimentos;
 using ZennoVio.CIH_WinForms.Properties;
@@ -50,6 +51,7 @@ namespace ZennoVio.CIH_WinForms.Menus
         {
             Ligar(btnTipoControle, () => new TelaCadTipoControle());
             Ligar(btnResponsavelTecnico, () => new TelaCadResponsavelTecnico());
+            Ligar(btnOrdemProducao, () => new TelaOrdemProducao());
             Ligar(btnEngenhariaProduto, () => new TelaCadEngenhariaProduto());
             Ligar(btnApontamentoOM, AbrirApontamentoOM);
         }

@@ -6,9 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 using ZennoVio.CIH_WinForms.Consultas;
 using ZennoVio.Controladores.Consultas;
+using ZennoVio.Controladores.Movimentos;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Interfaces;
+using ZennoVio.DominioProblema.Movimentos;
 
 namespace ZennoVio.CIH_WinForms.Movimentos
 {
@@ -27,6 +29,14 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         public TelaManutencaoControles(string origem, ETipoTela eTipoTela, long codigo, EngenhariaProduto engenharia)
             : this(origem, eTipoTela, codigo, engenharia.Plano)
         {
+        }
+
+        /// <summary>A component of a production order (by movement code); its controls are stored with the order on closing.</summary>
+        public TelaManutencaoControles(string origem, ETipoTela eTipoTela, long codigo, OrdemProducao ordem)
+            : this(origem, eTipoTela, codigo, ordem.Plano)
+        {
+            if (controles != null)
+                FormClosed += (s, e) => new ControladorOrdemProducao().SalvarControles(ordem.Codigo, codigo, controles);
         }
 
         /// <summary>

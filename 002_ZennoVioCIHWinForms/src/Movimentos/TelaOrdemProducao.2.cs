@@ -1,7 +1,5 @@
 using ZennoVio.Controladores.Cadastros;
 using ZennoVio.Controladores.Consultas;
-using ZennoVio.Controladores.DocumentosEmitidos;
-using ZennoVio.Controladores.Estoque;
 using ZennoVio.Controladores.Movimentos;
 using ZennoVio.CIH_WinForms.Consultas;
 using ZennoVio.DominioProblema.Entidades;
@@ -113,7 +111,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             cbUnidadesPA.DataSource = PreencherComboUnidades(produtoERP.Unidades);
             // The lookup text must match the format built in PreencherComboUnidades exactly ("code
             // | name - symbol"), or FindString returns -1.
-            cbUnidadesPA.SelectedItem = cbUnidadesPA.FindString(produto.ProdutoAcabado.UnidadeProducao.Codigo + " | " + produto.ProdutoAcabado.UnidadeProducao.Nome + " - " + produto.ProdutoAcabado.UnidadeProducao.Sigla);
+            cbUnidadesPA.SelectedIndex = cbUnidadesPA.FindString(produto.ProdutoAcabado.UnidadeProducao.Codigo + " | " + produto.ProdutoAcabado.UnidadeProducao.Nome + " - " + produto.ProdutoAcabado.UnidadeProducao.Sigla);
             txtLoteMinimo.Text = produto.LoteMinimo.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
             mskCiclo.Text = produto.TempoProducao;
             txtQtdePorCarga.Text = ordemProducao.QuantidadePorCarga.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
@@ -205,7 +203,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             ProdutoERP produtoERP = controladorRefugo.ObterProdutoERPPorCodigo(refugo.Codigo);
 
             CbUnidadeRefugo.DataSource = PreencherComboUnidades(produtoERP.Unidades);
-            CbUnidadeRefugo.SelectedItem = CbUnidadeRefugo.FindString(refugo.Unidade.Codigo + " | " + refugo.Unidade.Nome + " - " + refugo.Unidade.Sigla);
+            CbUnidadeRefugo.SelectedIndex = CbUnidadeRefugo.FindString(refugo.Unidade.Codigo + " | " + refugo.Unidade.Nome + " - " + refugo.Unidade.Sigla);
             // Percentage and quantity restart at zero each time a scrap item is chosen.
             TxtPercentualRefugo.Text = 0.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
             TxtQuantidadeRefugo.Text = 0.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
@@ -247,7 +245,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     // TempoProducao is overwritten, or the rate would be taken from the new time.
                     decimal custoOperacaoUnitario = centroTrabalho.CustoOperacao == 0 ? 0 : centroTrabalho.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(centroTrabalho.TempoProducao).TotalHours.ToString());
 
-                    TimeSpan t = TimeSpan.Parse(centroTrabalho.TempoProducao.ToString());
+                    TimeSpan t = UtlFormatacao.ConverteParaTimeSapn(centroTrabalho.TempoProducao.ToString());
                     t = TimeSpan.FromTicks((long)((t.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                     centroTrabalho.TempoProducao = UtlFormatacao.FormatarHoraMinutoSegundo(t);
                     // Cost is rebuilt from the rescaled time, so with the 20 per hour rate above
@@ -277,7 +275,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                         // rescale, so stations with different rates stay independent.
                         decimal custoOperacaoUnitarioEst = est.CustoOperacao == 0 ? 0 : est.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao).TotalHours.ToString());
 
-                        TimeSpan te = TimeSpan.Parse(est.TempoProducao.ToString());
+                        TimeSpan te = UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao.ToString());
                         te = TimeSpan.FromTicks((long)((te.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                         est.TempoProducao = UtlFormatacao.FormatarHoraMinutoSegundo(te);
                         est.CustoOperacao = custoOperacaoUnitarioEst * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao).TotalHours.ToString());
@@ -286,14 +284,14 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     {
                         decimal custoOperacaoUnitarioMaq = maq.CustoOperacao == 0 ? 0 : maq.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao).TotalHours.ToString());
 
-                        TimeSpan tm = TimeSpan.Parse(maq.TempoProducao.ToString());
+                        TimeSpan tm = UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao.ToString());
                         tm = TimeSpan.FromTicks((long)((tm.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                         maq.TempoProducao = UtlFormatacao.FormatarHoraMinutoSegundo(tm);
                         maq.CustoOperacao = custoOperacaoUnitarioMaq * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao).TotalHours.ToString());
                     }
                     foreach (IMaoDeObra mdo in centroTrabalho.MaoDeObras)
                     {
-                        TimeSpan td = TimeSpan.Parse(mdo.HorasTrabalhadas);
+                        TimeSpan td = UtlFormatacao.ConverteParaTimeSapn(mdo.HorasTrabalhadas);
                         td = TimeSpan.FromTicks((long)((td.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                         mdo.HorasTrabalhadas = UtlFormatacao.FormatarHoraMinutoSegundo(td);
                         // Labour cost is derived from CustoHora and the rescaled hours instead of
@@ -375,7 +373,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             ProdutoERP produtoERP = controladorProdutoAcabado.ObterProdutoERPPorCodigo(produto.Codigo);
 
             cbUnidadePI.DataSource = PreencherComboUnidades(produtoERP.Unidades);
-            cbUnidadePI.SelectedItem = cbUnidadePI.FindString(produto.UnidadeProducao.Codigo + " | " + produto.UnidadeProducao.Nome + " - " + produto.UnidadeProducao.Sigla);
+            cbUnidadePI.SelectedIndex = cbUnidadePI.FindString(produto.UnidadeProducao.Codigo + " | " + produto.UnidadeProducao.Nome + " - " + produto.UnidadeProducao.Sigla);
             txtQuantidadePI.Text = 0.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
         }
         private void ObterProdutoSimilar()
@@ -413,7 +411,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             ProdutoERP produtoERP = controladorProdutoAcabado.ObterProdutoERPPorCodigo(produto.Codigo);
 
             cbUnidadeSimilar.DataSource = PreencherComboUnidades(produtoERP.Unidades);
-            cbUnidadeSimilar.SelectedItem = cbUnidadeSimilar.FindString(produto.UnidadeProducao.Codigo + " | " + produto.UnidadeProducao.Nome + " - " + produto.UnidadeProducao.Sigla);
+            cbUnidadeSimilar.SelectedIndex = cbUnidadeSimilar.FindString(produto.UnidadeProducao.Codigo + " | " + produto.UnidadeProducao.Nome + " - " + produto.UnidadeProducao.Sigla);
         }
         private void ObterMateriaPrima()
         {
@@ -447,7 +445,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
             ProdutoERP produtoERP = controladorMateriaPrima.ObterProdutoERPPorCodigo(materiaPrima.Codigo);
             cbUnidadeMP.DataSource = PreencherComboUnidades(produtoERP.Unidades);
-            cbUnidadeMP.SelectedItem = cbUnidadeMP.FindString(materiaPrima.UnidadeProducao.Codigo + " | " + materiaPrima.UnidadeProducao.Nome + " - " + materiaPrima.UnidadeProducao.Sigla);
+            cbUnidadeMP.SelectedIndex = cbUnidadeMP.FindString(materiaPrima.UnidadeProducao.Codigo + " | " + materiaPrima.UnidadeProducao.Nome + " - " + materiaPrima.UnidadeProducao.Sigla);
             txtQuantidadeMP.Text = 0.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
         }
         private void CarregarArvoreOrdemProducao()

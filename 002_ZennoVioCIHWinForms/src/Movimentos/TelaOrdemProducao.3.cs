@@ -14,8 +14,6 @@ using ZennoVio.CIH_WinForms.Consultas;
 using ZennoVio.DominioProblema.Movimentos;
 using ZennoVio.CIH_WinForms.Menus;
 using ZennoVio.FachadaPersistencia.Movimentos;
-using ZennoVio.Controladores.Desenvolvimento;
-using SabreFramework.Controladores;
 
 namespace ZennoVio.CIH_WinForms.Movimentos
 {
@@ -360,7 +358,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             try
             {
                 var controleOperador = new ControladorCadOperador();
-                var maoDeObra = (MaoDeObra)cbMOComponente.SelectedItem;
+                var maoDeObra = (MaoDeObra)UtlGeral.CriarClone(cbMOComponente.SelectedItem);
                 // The operator code must parse as a long; a bad code or missing operator lands in
                 // the catch below and shows the message.
                 var operador = controleOperador.ObterOperador(long.Parse(txtMOCodigoOperador.Text));

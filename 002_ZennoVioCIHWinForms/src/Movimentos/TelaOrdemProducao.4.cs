@@ -1,6 +1,4 @@
 using EtiquetaUtils.Model;
-using FastReport.DevComponents.DotNetBar;
-using FastReport.Table;
 using SabreFramework.DominioProblema;
 using SabreFramework.Utilitarios;
 using ZennoVio.CIH_WinForms.Cadastros;
@@ -173,7 +171,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     progresso.Produto.Codigo = gridRefugo.CurrentRow.Cells[0].Value.ToString();
 
                     if (ctrlPermissao.ValidarPermissao(UtlGeral.ObterUsuarioLogado().Codigo, EPermissaoFuncionalidade.APONTAMENTO_PRODUCAO, EPermissaoLiberacao.EditarQuantidade, false).Status)
-                        progresso.Produto.Quantidade = decimal.Parse(gridPIProdutoAcabado.CurrentRow.Cells[3].Value.ToString());
+                        progresso.Produto.Quantidade = decimal.Parse(gridRefugo.CurrentRow.Cells[3].Value.ToString());
                     break;
                 // Any other component leaves progresso null, and it is passed to the entry dialog
                 // in that state.
@@ -411,7 +409,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private void gridMPMateriaPrima_MouseClick(object sender, MouseEventArgs e)
         {
             bool btnLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
-                                            gridMPMateriaPrima.CurrentRow.Cells[6].Value.ToString() != "Concluido" : false;
+                                            gridMPMateriaPrima.CurrentRow.Cells[5].Value.ToString() != "Concluido" : false;
 
             if (btnLancarApontamento)
             {
@@ -569,7 +567,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void gridPIProdutoAcabado_MouseClick(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Right && gridPIProdutoAcabado.CurrentRow.Cells[8].Value.ToString() != "Concluido" &&
+            if (e.Button == MouseButtons.Right && gridPIProdutoAcabado.CurrentRow.Cells[5].Value.ToString() != "Concluido" &&
                 new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()))
             {
                 eComp = EComponenteProgresso.ProdutoAcabado;

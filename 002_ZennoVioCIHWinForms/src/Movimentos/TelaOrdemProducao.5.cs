@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SabreFramework.DominioProblema;
-using PelririoFramework.WinForms.Relatorio.ControleRelatorios;
 using ZennoVio.CIH_WinForms.Relatórios;
 using ZennoVio.Controladores.Movimentos;
-using ZennoVio.DominioProblema.Cadastros;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Movimentos;
 

@@ -1,29 +1,13 @@
 using SabreFramework.DominioProblema;
-using ZennoVio.CIH_WinForms.Cadastros.Empresa;
 using ZennoVio.CIH_WinForms.Consultas;
 using ZennoVio.CIH_WinForms.Configurações;
-using ZennoVio.CIH_WinForms.Extensions;
 using ZennoVio.Controladores;
 using ZennoVio.Controladores.Cadastros;
 using ZennoVio.Controladores.Movimentos;
-using ZennoVio.DominioProblema.Cadastros;
-using ZennoVio.DominioProblema.Cadastros.Industria;
-using ZennoVio.DominioProblema.Conectores.Mensagens;
-using ZennoVio.DominioProblema.Cotacao;
-using ZennoVio.DominioProblema.Engenharia;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
-using ZennoVio.DominioProblema.FornecedoresInterface;
 using ZennoVio.DominioProblema.Interfaces;
 using ZennoVio.DominioProblema.Movimentos;
-using ZennoVio.DominioProblema.PlanejamentoMateriaisInterface;
-using ZennoVio.DominioProblema.Recursos;
-using ZennoVio.DominioProblema.Vendas;
-using ZennoVio.Helper;
-using ZennoVio.Helper.Cadastros.Industria;
-using ZennoVio.Helper.Engenharia;
-using ZennoVio.Helper.Recursos;
-using ZennoVio.Helper.Vendas;
 using ZennoVio.Utilitarios;
 using System;
 using System.Collections.Generic;
@@ -139,6 +123,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     btnAddApontamentoPA.Enabled = false;
                     break;
                 case EStatus.EM_PRODUCAO:
+                case EStatus.Retomada:
                     BtnApontamento.Enabled = true;
                     BtnApontamento.Text = "Lançar Apontamento";
                     btnApontarMPPorCarga.Enabled = true;
@@ -269,7 +254,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // Besides filling the screen, this writes the per-unit cost and produced quantity onto
             // the entity, so a later save carries them.
             ordemProducao.CustoPorUnidade = custoTotal / quantidadeTotal;
-            ordemProducao.QuantidadeTotalProduzida = quantidadeTotal;
+            ordemProducao.QuantidadeTotalProduzida = decimal.Parse(txtQuantidadeTotalSaidaPA.Text);
 
             // Start and finish labels come from a separate lookup by order code, not from the
             // loaded entity.
@@ -355,7 +340,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             cbUnidadesPA.DataSource = PreencherComboUnidades(produto.Unidades);
             // The lookup text must follow the "code | name - symbol" format that
             // PreencherComboUnidades gives the items.
-            cbUnidadesPA.SelectedItem = cbUnidadesPA.FindString(ordemProducao.ProdutoAcabado.UnidadeProducao.Codigo + " | " + ordemProducao.ProdutoAcabado.UnidadeProducao.Nome + " - " + ordemProducao.ProdutoAcabado.UnidadeProducao.Sigla);
+            cbUnidadesPA.SelectedIndex = cbUnidadesPA.FindString(ordemProducao.ProdutoAcabado.UnidadeProducao.Codigo + " | " + ordemProducao.ProdutoAcabado.UnidadeProducao.Nome + " - " + ordemProducao.ProdutoAcabado.UnidadeProducao.Sigla);
         }
 
         // Inicializa os objetos da tela

@@ -37,6 +37,7 @@ namespace ZennoVio.DominioProblema.Entidades
 
     public class EstacaoTrabalho : IEstacaoTrabalho
     {
+        public EStatus Status { get; set; }
         public long Codigo { get; set; }
         public long CodigoNoMovimento { get; set; }
         public string Nome { get; set; }
@@ -47,6 +48,7 @@ namespace ZennoVio.DominioProblema.Entidades
 
     public class Maquina : IMaquina
     {
+        public EStatus Status { get; set; }
         public long Codigo { get; set; }
         public long CodigoNoMovimento { get; set; }
         public string Nome { get; set; }

@@ -9,5 +9,9 @@ namespace ZennoVio.DominioProblema.Entidades
         public string Codigo { get; set; }
         public string Nome { get; set; }
         public List<IUnidadeMedida> Unidades { get; set; } = new List<IUnidadeMedida>();
+        public string CodigoBarras { get; set; }
+        public string Marca { get; set; }
+        /// <summary>Its output is posted by lot and labelled.</summary>
+        public bool ControlaRastreabilidade { get; set; }
     }
 }

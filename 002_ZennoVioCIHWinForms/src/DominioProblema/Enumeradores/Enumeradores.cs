@@ -150,7 +150,14 @@ namespace ZennoVio.DominioProblema.Enumeradores
     public enum ETipoApontamento
     {
         ApontamentoManutencao = 0,
-        ApontamentoProdutoConsumo = 1
+        ApontamentoProdutoConsumo = 1,
+        // Production order postings.
+        InicioProducao = 2,
+        ApontamentoControles = 3,
+        ApontamentoTempo = 4,
+        SaidaProdutoAcabado = 5,
+        PausaRetomada = 6,
+        ConclusaoProducao = 7
     }
 
     public enum ETipoInformacao

@@ -44,6 +44,7 @@ namespace ZennoVio.DominioProblema.Interfaces
 
     public interface IEstacaoTrabalho : IComponenteComControles
     {
+        EStatus Status { get; set; }
         long Codigo { get; set; }
         long CodigoNoMovimento { get; set; }
         string Nome { get; set; }
@@ -53,6 +54,7 @@ namespace ZennoVio.DominioProblema.Interfaces
 
     public interface IMaquina : IComponenteComControles
     {
+        EStatus Status { get; set; }
         long Codigo { get; set; }
         long CodigoNoMovimento { get; set; }
         string Nome { get; set; }

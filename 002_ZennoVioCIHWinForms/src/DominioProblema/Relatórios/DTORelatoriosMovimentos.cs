@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ZennoVio.DominioProblema.Movimentos;
 
 namespace ZennoVio.DominioProblema.Relatórios
 {
@@ -12,6 +13,20 @@ namespace ZennoVio.DominioProblema.Relatórios
         public string NomeArquivoFrx { get; set; }
         /// <summary>The lines of the production cost per order report.</summary>
         public List<DTORelCustosPorOP> DTORelCustosPorOP { get; set; } = new List<DTORelCustosPorOP>();
+        public OrdemProducao OrdemDeProducao { get; set; }
+        public List<DtoDadosSaidaPA> DTOdadosSaidaPA { get; set; }
+        /// <summary>Leaves room to write postings by hand.</summary>
+        public bool EspacoApontamento { get; set; }
+        public TotaisOrdemProducao Totais { get; set; } = new TotaisOrdemProducao();
+    }
+
+    /// <summary>The totals of a production order report.</summary>
+    public class TotaisOrdemProducao
+    {
+        public double TotalCustoProducao { get; set; }
+        public double CustoPorProduto { get; set; }
+        public double QuantidadeProduzida { get; set; }
+        public string Status { get; set; }
     }
 
     /// <summary>One production order's line of the production cost report.</summary>
