@@ -65,12 +65,6 @@ namespace ZennoVio.FachadaPersistencia.Movimentos
                 similar.CodigoNoMovimento = codigo(similar.CodigoNoMovimento);
         }
 
-        /// <summary>The stored order that holds the item chosen by <paramref name="contem"/>, or null.</summary>
-        public OrdemProducao ObterPorItem(Func<OrdemProducao, bool> contem)
-        {
-            return ObterTodas().FirstOrDefault(contem);
-        }
-
         public List<ApontamentoProducao> ObterApontamentos(long codigoOrdem)
         {
             return new ColecaoDocumentos<ApontamentoProducao>().ObterTodos().Where(a => a.CodigoOrdemProducao == codigoOrdem).OrderBy(a => a.Codigo).ToList();
