@@ -56,10 +56,10 @@ namespace ForcaDeVendas.Sincronizador
 
         /// <summary>
         /// Builds the ambient principal and active connection for the credential's company, which
-        /// the facades below run against. Errors are logged and swallowed, so the caller goes on
-        /// with whatever context was set before.
+        /// the facades below run against. Errors are logged and false is returned, so the caller
+        /// stops instead of going on with whatever context was set before.
         /// </summary>
-        private void PreparaContextoConexao(DTOCredencial dtoCredencial)
+        private bool PreparaContextoConexao(DTOCredencial dtoCredencial)
         {
             try
             {
@@ -74,21 +74,21 @@ namespace ForcaDeVendas.Sincronizador
                 IPrincipal principal = SabreFramework.Seguranca.Contexto.ContextoPrincipal.Principal;
                 IServicoPreparacaoContextoInicial servicoContexto = SabreComum.PrototipoCriador.Criadores.Fachada.CriadorServicoPreparacaoContextoInicial.CrieServico();
                 servicoContexto.InicieContextoAplicacao();
-
+                return true;
 
             }
             catch (Exception ex)
             {
                 _utilitarioLogXml.AdicionarItemNoLogImportacao("Falha!", "Falha ao prepatar o contexto de conexão: " + ex.Message);
-
+                return false;
             }
 
         }
         /// <summary>
         /// Scans the pending folder and its subfolders. Files another process holds open are
-        /// skipped. A file whose import returns false stays in the pending folder and is read again
-        /// on a later call. An exception from one file ends the whole loop, so the remaining files
-        /// wait for a later call.
+        /// skipped. A file whose import returns false, or that throws, stays in the pending folder
+        /// and is read again on a later call; an exception from one file is logged and the loop
+        /// goes on with the next file.
         /// </summary>
         public void StartInsert()
         {
@@ -100,51 +100,64 @@ namespace ForcaDeVendas.Sincronizador
 
                 foreach (var fileInfo in fileInfos)
                 {
-                    if (!ArquivoEmUso(fileInfo.FullName))
+                    try
                     {
-                        var doc = new XmlDocument();
-                        doc.Load(new MemoryStream(File.ReadAllBytes(fileInfo.FullName)));
-
-                        XmlNodeList elemList;
-                        string OC = "";
-                        string docXmlStr = "";
-                        string docStr = "";
-
-                        // If several authentication nodes exist, the last one wins. With no node,
-                        // OC and docStr stay empty.
-                        elemList = doc.GetElementsByTagName("ObjetoAutenticacao");
-                        foreach (XmlNode node in elemList)
+                        if (!ArquivoEmUso(fileInfo.FullName))
                         {
-                            OC = node.InnerXml;
-                            // docStr drops the first 9 and last 3 characters; OC drops one more at
-                            // the end. For 50 characters: docStr keeps 38, OC keeps 37. Text
-                            // shorter than 13 characters makes Substring throw, which ends the
-                            // loop through the outer catch.
-                            docStr = OC.Substring(9, OC.Length - 9 - 3);
-                            // OC is later placed in front of each section payload with a comma,
-                            // building the text that each section parses.
-                            OC = OC.Substring(9, OC.Length - 9 - 4);
-                        }
+                            var doc = new XmlDocument();
+                            doc.Load(new MemoryStream(File.ReadAllBytes(fileInfo.FullName)));
 
-                        // Only the credential is used from this parse.
-                        ObjetoComunicacao objComuns = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MovimentacaoMbl>(docStr);
-                        DTOCredencial cred = objComuns.ObjetoAutenticacao as DTOCredencial;
-                        if (ImportarArquivos(cred, doc, OC))
-                        {  
-                            // Archiving comes before deletion, so a zip failure throws past the
-                            // delete and the file stays pending.
-                            UtilitarioZip.CompactarSalvarWithPath(fileInfo.Name, doc, @"C:\SABRE\ForcaDeVendas\ArquivosConcluidos");
-                            UtilitarioZip.RemovaSeExistir(fileInfo.FullName);
-                            _utilitarioLogXml.AdicionarItemNoLogImportacao("Sucesso!", "Arquivo: " + fileInfo.Name + " do Aparelho: " + cred.Modelo + ", foi importado com êxito! ");
+                            XmlNodeList elemList;
+                            string OC = "";
+                            string docXmlStr = "";
+                            string docStr = "";
 
+                            // If several authentication nodes exist, the last one wins. With no node,
+                            // OC and docStr stay empty.
+                            elemList = doc.GetElementsByTagName("ObjetoAutenticacao");
+                            foreach (XmlNode node in elemList)
+                            {
+                                OC = node.InnerXml;
+                                // docStr drops the first 9 and last 3 characters; OC drops one more at
+                                // the end. For 50 characters: docStr keeps 38, OC keeps 37. Text
+                                // shorter than 13 characters makes Substring throw, which the
+                                // file's catch below logs.
+                                docStr = OC.Substring(9, OC.Length - 9 - 3);
+                                // OC is later placed in front of each section payload with a comma,
+                                // building the text that each section parses.
+                                OC = OC.Substring(9, OC.Length - 9 - 4);
+                            }
+
+                            // Only the credential is used from this parse.
+                            ObjetoComunicacao objComuns = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MovimentacaoMbl>(docStr);
+                            DTOCredencial cred = objComuns.ObjetoAutenticacao as DTOCredencial;
+                            if (ImportarArquivos(cred, doc, OC))
+                            {  
+                                // Archiving comes before deletion, so a zip failure throws past the
+                                // delete and the file stays pending.
+                                UtilitarioZip.CompactarSalvarWithPath(fileInfo.Name, doc, @"C:\SABRE\ForcaDeVendas\ArquivosConcluidos");
+                                UtilitarioZip.RemovaSeExistir(fileInfo.FullName);
+                                _utilitarioLogXml.AdicionarItemNoLogImportacao("Sucesso!", "Arquivo: " + fileInfo.Name + " do Aparelho: " + cred.Modelo + ", foi importado com êxito! ");
+
+                            }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A file locked after the ArquivoEmUso check fails on Load. It is recognised only
+                        // by the Portuguese message text and logged as an alert instead of a failure.
+                        // Either way the file stays pending and the files after it are still read.
+                        if (ex.Message.Contains("processo não pode acessar o arquivo") || ex.Message.Contains("sendo usado por outro processo"))
+                            _utilitarioLogXml.AdicionarItemNoLogImportacao("Alerta!", ex.Message);
+                        else
+                            _utilitarioLogXml.AdicionarItemNoLogImportacao("Falha!", "Falha ao tentar inserir dados.: " + ex.Message);
                     }
                 }
             }
             catch (Exception ex)
             {
-                // A file locked after the ArquivoEmUso check fails on Load. It is recognised only
-                // by the Portuguese message text and logged as an alert instead of a failure.
+                // Only the scan itself (the pending folder) fails here; a file's own failure is
+                // logged by the catch in the loop.
                 if (ex.Message.Contains("processo não pode acessar o arquivo") || ex.Message.Contains("sendo usado por outro processo"))
                 {
                     _utilitarioLogXml.AdicionarItemNoLogImportacao("Alerta!", ex.Message);
@@ -163,7 +176,8 @@ namespace ForcaDeVendas.Sincronizador
         /// </summary>
         public bool ImportarArquivos(DTOCredencial dtoCredencial, XmlDocument doc, string OC)
         {            
-            PreparaContextoConexao(dtoCredencial);
+            if (!PreparaContextoConexao(dtoCredencial))
+                return false;
             if (AutenticaAparelho(dtoCredencial.ToAparelhoMbl()))
             {
                 if (!insereClientes(doc, OC))
@@ -200,7 +214,8 @@ namespace ForcaDeVendas.Sincronizador
                     DTOCredencial dtoCredencial = new DTOCredencial();
                     dtoCredencial.CodigoEmpresa = codigoEmpresa;
                     dtoCredencial.CodigoUsuario = 1;
-                    PreparaContextoConexao(dtoCredencial);
+                    if (!PreparaContextoConexao(dtoCredencial))
+                        return false;
                 }
                 FachadaFonteDados fachada = new FachadaFonteDados();
                 bool estoqueNegativo = fachada.TrabalhaComEstoqueNegativo(codigoEmpresa);

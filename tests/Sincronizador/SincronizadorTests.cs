@@ -102,6 +102,31 @@ namespace Tests.Sincronizador
         }
 
         [Fact]
+        public void ArquivoQueFalhaFicaPendenteSemImpedirOsSeguintes()
+        {
+            // Without authentication node; in the root, so it is read before the subfolder's file.
+            string ruim = Pendente("a.xml", "<Sincronizacao><ClientesMblJsonList/></Sincronizacao>");
+            Pendente(Path.Combine("vendedor1", "b.xml"), Arquivo(Chave, "ClientesMblJsonList", Cliente("Maria")));
+            new AgenteInsercaoDados().StartInsert();
+
+            Assert.Single(Registros<ClienteMbl>());
+            Assert.Equal(new[] { ruim }, Directory.GetFiles(Pendentes, "*", SearchOption.AllDirectories));
+            Assert.Equal(new[] { "Falha!", "Sucesso!" }, Log().OrderBy(i => i.Status).Select(i => i.Status));
+        }
+
+        [Fact]
+        public void ContextoQueNaoSePreparaNaoImportaOArquivo()
+        {
+            File.WriteAllText(Path.Combine(SabreFramework.DataAccess.ConexaoDocumentos.DiretorioRaiz, "1", "Empresa.json"), "{");
+            string arquivo = Pendente("a.xml", Arquivo(Chave, "ClientesMblJsonList", Cliente("Maria")));
+            new AgenteInsercaoDados().StartInsert();
+
+            Assert.Empty(Registros<ClienteMbl>());
+            Assert.True(File.Exists(arquivo));
+            Assert.StartsWith("Falha ao prepatar o contexto de conexão", Log().Single().Detalhes);
+        }
+
+        [Fact]
         public void ClienteSemCpfCnpjNaoECriado()
         {
             Pendente("a.xml", Arquivo(Chave, "ClientesMblJsonList", Cliente("Maria").Replace(Cnpj, "")));

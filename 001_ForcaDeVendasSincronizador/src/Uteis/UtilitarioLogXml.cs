@@ -78,11 +78,16 @@ namespace ForcaDeVendas.Sincronizador.Uteis
                 if (File.Exists(Constantes.arquivoLogImportacoes))
                 {
                     XmlSerializer desserializador = new XmlSerializer(typeof(LogImportacoes));
-                    XmlTextReader xmlReader = new XmlTextReader(Constantes.arquivoLogImportacoes);
-                    // A file containing a DTD fails here and is rethrown below.
-                    xmlReader.DtdProcessing = DtdProcessing.Prohibit;
-                    LogImportacoes logImportacoes = (LogImportacoes)desserializador.Deserialize(xmlReader);
-                    xmlReader.Close();
+                    LogImportacoes logImportacoes;
+                    // The reader is closed even when the file fails to read, so later saves of the
+                    // log are not locked out.
+                    using (XmlTextReader xmlReader = new XmlTextReader(Constantes.arquivoLogImportacoes))
+                    {
+                        // A file containing a DTD fails here and is rethrown below.
+                        xmlReader.DtdProcessing = DtdProcessing.Prohibit;
+                        logImportacoes = (LogImportacoes)desserializador.Deserialize(xmlReader);
+                        xmlReader.Close();
+                    }
                     // Stable sort: entries with equal DataHora keep file order.
                     logImportacoes.ItemImportacao = logImportacoes.ItemImportacao.OrderByDescending(p => p.DataHora).ToList();
                     return logImportacoes;

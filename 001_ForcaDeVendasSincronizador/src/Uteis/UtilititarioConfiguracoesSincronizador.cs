@@ -41,12 +41,16 @@ namespace ForcaDeVendas.Sincronizador.Uteis
                 if (File.Exists(Constantes.arquivoConfiguracoesSincronizador))
                 {
                     XmlSerializer desserializador = new XmlSerializer(typeof(ConfiguracoesSincronizador));
-                    XmlTextReader xmlReader = new XmlTextReader(Constantes.arquivoConfiguracoesSincronizador);
-                    // A file containing a DTD is rejected and reported through the catch below.
-                    xmlReader.DtdProcessing = DtdProcessing.Prohibit;
-                    ConfiguracoesSincronizador configuracoesSincronizador = (ConfiguracoesSincronizador)desserializador.Deserialize(xmlReader);
-                    xmlReader.Close();
-                    return configuracoesSincronizador;
+                    // The reader is closed even when the file fails to read, so saving the
+                    // configuration is not locked out.
+                    using (XmlTextReader xmlReader = new XmlTextReader(Constantes.arquivoConfiguracoesSincronizador))
+                    {
+                        // A file containing a DTD is rejected and reported through the catch below.
+                        xmlReader.DtdProcessing = DtdProcessing.Prohibit;
+                        ConfiguracoesSincronizador configuracoesSincronizador = (ConfiguracoesSincronizador)desserializador.Deserialize(xmlReader);
+                        xmlReader.Close();
+                        return configuracoesSincronizador;
+                    }
                 }
                 else
                 {
