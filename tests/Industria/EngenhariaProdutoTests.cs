@@ -220,6 +220,32 @@ namespace Tests.Industria
         }
 
         [Fact]
+        public void Codigo_desconhecido_quantidade_invalida_e_delete_em_grade_vazia_nao_derrubam_a_tela()
+        {
+            // Codes that match no record leave the boxes blank.
+            Enter(C<TextBox>("txtCodPlano"), "9999");
+            Assert.Equal("", Texto("txtNomePlano"));
+            Enter(C<TextBox>("txtCodPlano"), "1");
+            foreach (var caixa in new[] { "txtCodigoPI", "TxtCodigoRefugo", "txtCodigoMP" })
+                Enter(C<TextBox>(caixa), "9999");
+            Assert.Equal(new[] { "", "", "" }, new[] { Texto("txtNomePI"), Texto("TxtNomeRefugo"), Texto("txtNomeMP") });
+
+            // An intermediate with a quantity that is no number is not added.
+            Aba("tabProdutoIntermediario");
+            Linha("gridPICentroTrabalho", 0);
+            Enter(C<TextBox>("txtCodigoPI"), "3001");
+            C<TextBox>("txtQuantidadePI").Text = "abc";
+            Clicar(C<Button>("btnAddPI"));
+            Assert.Equal(0, C<DataGridView>("gridPIProdutoAcabado").Rows.Count);
+
+            // Delete on an empty grid asks nothing and removes nothing.
+            dialogos.MessageBox(DialogResult.Yes).MessageBox(DialogResult.Yes).MessageBox(DialogResult.Yes).MessageBox(DialogResult.Yes);
+            foreach (var grade in new[] { "dataGridProductSimilar", "gridMPMateriaPrima", "gridPIProdutoAcabado", "gridRefugo", "gridMOMaoDeObra" })
+                Evento(C<DataGridView>(grade), "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Empty(dialogos.Mensagens);
+        }
+
+        [Fact]
         public void Delete_remove_a_linha_e_da_gravacao_quando_gravada()
         {
             CarregarGravada();

@@ -190,6 +190,17 @@ namespace Tests.Industria
             Enter(C<TextBox>("txtQuantidadeCarga"), "3");
             Assert.Equal(3 * tempo.Ticks, Horas(corte.TempoProducao).Ticks);
             Assert.Equal(3 * mp, corte.MateriasPrimas[0].Quantidade);
+            // Zero loads are refused and the last loads come back; a total over zero per load does nothing.
+            Enter(C<TextBox>("txtQuantidadeCarga"), "0");
+            Assert.Equal("Informe uma quantidade válida!", dialogos.Mensagens.Last());
+            Assert.Equal(3m, decimal.Parse(Texto("txtQuantidadeCarga")));
+            string porCarga = Texto("txtQtdePorCarga");
+            C<TextBox>("txtQtdePorCarga").Text = "0";
+            Enter(C<TextBox>("txtQtdeTotal"), total);
+            C<TextBox>("txtQtdePorCarga").Text = porCarga;
+            Evento(C<TextBox>("txtQuantidadeCarga"), "OnEnter", EventArgs.Empty);
+            Enter(C<TextBox>("txtQuantidadeCarga"), "3");
+            Assert.Equal(3 * mp, corte.MateriasPrimas[0].Quantidade);
 
             C<TextBox>("txtNumeroOP").Text = "OP-100";
             Entrar(Operador);
@@ -230,6 +241,68 @@ namespace Tests.Industria
             Assert.Equal("Informe uma quantidade maior que zero para a ordem de produção!", dialogos.Mensagens.Last());
             Assert.Empty(new ColecaoDocumentos<OrdemProducao>().ObterTodos());
             Assert.Equal("0", Texto("txtCodigo"));
+
+            // A save the controller refuses (the order is gone) keeps what was typed.
+            long codigo = NovaOrdem();
+            new ColecaoDocumentos<OrdemProducao>().Excluir(codigo);
+            C<TextBox>("txtNumeroOP").Text = "OP-9";
+            Tecla(tela, Keys.F6);
+            Assert.Equal("Ordem de Produção não encontrada!", dialogos.Mensagens.Last());
+            Assert.Equal("OP-9", Texto("txtNumeroOP"));
+        }
+
+        [Fact]
+        public void Codigo_desconhecido_e_grade_vazia_nao_derrubam_a_tela()
+        {
+            // A cleared screen: the empty loads box entered, Delete on the empty grids.
+            Evento(C<TextBox>("txtQuantidadeCarga"), "OnEnter", EventArgs.Empty);
+            dialogos.MessageBox(DialogResult.Yes).MessageBox(DialogResult.Yes).MessageBox(DialogResult.Yes);
+            foreach (var grade in new[] { "gridMPMateriaPrima", "gridPIProdutoAcabado", "dataGridProductSimilar", "gridMOMaoDeObra" })
+                Evento(C<DataGridView>(grade), "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            Assert.Empty(dialogos.Mensagens);
+
+            Enter(C<TextBox>("txtCodigoEngenharia"), "1");
+            foreach (var caixa in new[] { "TxtCodigoRefugo", "txtCodigoPI", "txtCodigoMP" })
+                Enter(C<TextBox>(caixa), "9999");
+            Assert.Equal(new[] { "", "", "" }, new[] { Texto("TxtNomeRefugo"), Texto("txtNomePI"), Texto("txtNomeMP") });
+        }
+
+        [Fact]
+        public void Unidade_de_producao_escolhida_nos_combos()
+        {
+            // Each product's production unit comes after another unit.
+            var produtos = new ColecaoDocumentos<ProdutoERP>();
+            foreach (ProdutoERP produto in produtos.ObterTodos())
+            {
+                produto.Unidades.Insert(0, new SabreSuite.SabreAutomacao.PrototipoCriador.Criadores.DominioProblema.UnidadeMedida { Codigo = 9, Nome = "Fardo", Sigla = "FD" });
+                produtos.Salvar(produto);
+            }
+            Enter(C<TextBox>("txtCodigoEngenharia"), "1");
+            string daEngenharia = Texto("cbUnidadesPA");
+            NovaOrdem();
+            Assert.Equal(new[] { "1 | Unidade - UN", "1 | Unidade - UN" }, new[] { daEngenharia, Texto("cbUnidadesPA") });
+            Enter(C<TextBox>("txtCodigoMP"), "1002");
+            Enter(C<TextBox>("txtCodigoPI"), "3001");
+            Enter(C<TextBox>("TxtCodigoRefugo"), "4001");
+            Enter(C<TextBox>("txtCodigoProductSimilar"), "2002");
+            Assert.Equal(new[] { "1 | Unidade - UN", "1 | Unidade - UN", "2 | Quilograma - KG", "1 | Unidade - UN" },
+                new[] { Texto("cbUnidadeMP"), Texto("cbUnidadePI"), Texto("CbUnidadeRefugo"), Texto("cbUnidadeSimilar") });
+        }
+
+        [Fact]
+        public void Apontamento_de_refugo_traz_a_quantidade_da_linha_de_refugo()
+        {
+            var engenharias = new ColecaoDocumentos<EngenhariaProduto>();
+            EngenhariaProduto engenharia = engenharias.ObterPorCodigo(1);
+            engenharia.Plano.CentrosTrabalho[0].Refugos.Add(new Refugo { Codigo = 4001, Nome = "Apara de Chapa", Quantidade = 0.5m });
+            engenharias.Salvar(engenharia);
+            OrdemIniciada();
+            Aba("tabRefugo");
+            Linha("gridRefCentroTrabalho", 0);
+            string quantidade = null;
+            dialogos.Janela<TelaApontamento>(t => { quantidade = Campo<TextBox>(t, "txtQuantidade").Text; t.Close(); });
+            Menu("gridRefugo", 0, 0);
+            Assert.Equal(1m, decimal.Parse(quantidade));
         }
 
         [Fact]
@@ -286,6 +359,8 @@ namespace Tests.Industria
             Evento(Linha("gridPIProdutoAcabado", 0), "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Aba("tabMaoDeObra");
             Linha("gridMOCentroTrabalho", 1);
+            // Keys other than Delete remove nothing.
+            Evento(Linha("gridMOMaoDeObra", 0), "OnKeyDown", new KeyEventArgs(Keys.Down));
             Evento(Linha("gridMOMaoDeObra", 0), "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Aba("tabSimilares");
             dialogos.MessageBox(DialogResult.Yes);
@@ -366,7 +441,7 @@ namespace Tests.Industria
             Apontar();
             Clicar(C<Button>("btnApontarMPPorCarga"));
             ApontamentoProducao porCarga = new ControladorOrdemProducao().ObterApontamentos(codigo).Last();
-            Assert.Equal(new object[] { corte.MateriasPrimas[0].CodigoMPMov, corte.MateriasPrimas[0].Quantidade / 2 }, new object[] { porCarga.CodigoComponenteMov, porCarga.Quantidade });
+            Assert.Equal(new object[] { corte.MateriasPrimas[0].Codigo, corte.MateriasPrimas[0].CodigoMPMov, corte.MateriasPrimas[0].Quantidade / 2 }, new object[] { porCarga.CodigoComponente, porCarga.CodigoComponenteMov, porCarga.Quantidade });
             Assert.Equal("Iniciado", C<DataGridView>("gridMPMateriaPrima").Rows[0].Cells[5].Value);
         }
 

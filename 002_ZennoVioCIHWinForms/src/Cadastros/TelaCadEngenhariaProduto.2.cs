@@ -98,14 +98,12 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void btnAddPI_Click(object sender, EventArgs e)
         {
-            // The name box, not the code box, gates the add. A typed code that was never looked up
-            // adds nothing.
-            if (txtNomePI.Text != "") 
+            // The name box, not the code box, gates the add, with a quantity that is a number in
+            // the current culture. A typed code that was never looked up adds nothing.
+            if (txtNomePI.Text != "" && UtlValidacao.IsNumeric(txtQuantidadePI.Text)) 
             {
                 ControladorCadProdutoAcabado controlador = new ControladorCadProdutoAcabado();
                 ProdutoAcabado pi = controlador.ObterProdutoAcabado(txtCodigoPI.Text);
-                // decimal.Parse throws if the quantity box does not hold a number in the current
-                // culture.
                 pi.Quantidade = decimal.Parse(txtQuantidadePI.Text);
                 pi.UtilizarCustoMedio = chkPICustoMedio.Checked;
                 // The grid's current row index is used directly as the index into CentrosTrabalho.
@@ -507,7 +505,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void gridMOMaoDeObra_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && gridMOMaoDeObra.CurrentRow != null)
             {
                 IMaoDeObra mo = EngProd.Plano.CentrosTrabalho[gridMOCentroTrabalho.CurrentRow.Index].MaoDeObras[gridMOMaoDeObra.CurrentRow.Index];
                 // A code above zero means this labour row is already stored, so it is removed from
@@ -542,7 +540,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         {
             if (e.KeyChar == (char)Keys.Enter)
             {
-                if (UtlValidacao.IsNumeric(TxtQuantidadeRefugo.Text) && UtlValidacao.IsNumeric(txtQtdePorCarga.Text))
+                if (UtlValidacao.IsNumeric(TxtQuantidadeRefugo.Text) && UtlValidacao.IsNumeric(txtQtdePorCarga.Text) && decimal.Parse(txtQtdePorCarga.Text) != 0)
                 {
                     decimal quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
                     decimal quantidadeMP = decimal.Parse(txtQtdePorCarga.Text);
@@ -556,7 +554,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
         private void gridMPMateriaPrima_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && gridMPMateriaPrima.CurrentRow != null)
             {
                 if (MessageBox.Show("Deseja Excluir a Matéria Prima?", "Sabre Indústria", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -587,7 +585,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
         private void gridPIProdutoAcabado_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && gridPIProdutoAcabado.CurrentRow != null)
             {
                 if (MessageBox.Show("Deseja Excluir o Produto Intermediário?", "Sabre Indústria", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -604,7 +602,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         }
         private void dataGridProductSimilar_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && dataGridProductSimilar.CurrentRow != null)
             {
                 if (MessageBox.Show("Deseja Excluir o Produto Similar?", "Sabre Indústria", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -624,7 +622,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
         private void gridRefugo_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && gridRefugo.CurrentRow != null)
             {
                 if (MessageBox.Show("Deseja Excluir o Refugo?", "Sabre Indústria", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {

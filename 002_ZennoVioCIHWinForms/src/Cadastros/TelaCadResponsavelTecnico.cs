@@ -154,7 +154,6 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             {
 
                 var responsavel = controlador.ObterResponsavelTecnico(tela.CodigoSelecionado);
-                tela.Dispose();
 
                 txtCodigo.Text = responsavel.Codigo.ToString();
                 txtNome.Text = responsavel.Nome;
@@ -162,7 +161,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 txtAssinatura.Text = responsavel.Assinatura;
 
             }
-
+            tela.Dispose();
         }
 
         #endregion

@@ -154,12 +154,12 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             {
                 txtCodigo.Text = tela.CodigoSelecionado.ToString();
                 txtTipoControle.Text = tela.NomeSelecionado;
-                tela.Dispose();
             }
             else
             {
                 LimparTela();
             }
+            tela.Dispose();
         }
 
         /// <summary>

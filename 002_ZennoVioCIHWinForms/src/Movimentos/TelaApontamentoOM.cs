@@ -383,6 +383,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     txtUnidade.Text = produtoERP.Unidades[0].Sigla;
                     Auxiliar = produtoERP.Unidades[0].Codigo ;
                 }
+                tela.Dispose();
             }
             else
             {

@@ -158,8 +158,9 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 return;
 
             ordemProducao.Plano = plano;
-            // Work centres are appended to the grid without clearing it first, so it holds
-            // whatever rows were already there plus these.
+            // The grid is cleared first, so its rows are this plan's work centres in the plan's
+            // order, as the row-index lookups expect.
+            centrosTrabalhoBindingSource.List.Clear();
             foreach (ICentroTrabalho centroTrabalho in plano.CentrosTrabalho)
             {
                 centrosTrabalhoBindingSource.Add(centroTrabalho);
@@ -193,7 +194,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 consulta.Condicao = TxtCodigoRefugo.Text;
                 CtrlConsultaCadastros consultaCadastros = new CtrlConsultaCadastros();
                 List<RetornoConsulta> retornoPesquisa = consultaCadastros.Consultar(consulta);
-                var selecionado = retornoPesquisa[0];
+                var selecionado = retornoPesquisa.Count > 0 ? retornoPesquisa[0] : null;
                 if (selecionado != null)
                     refugo = controladorRefugo.ObterRefugoPorCodgio(long.Parse(selecionado.Codigo));
             }
@@ -225,9 +226,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private void AtualizarValoresTela(decimal quantidade)
         {
             double quantidadeCarga;
-            // A batch count that cannot be parsed resets the field to "0" and leaves every time,
-            // quantity and cost as it was.
-            if (double.TryParse(txtQuantidadeCarga.Text, out quantidadeCarga))
+            // A batch count that cannot be parsed, or is not above zero, puts the last accepted
+            // count and its total back in the fields and leaves every time, quantity and cost as
+            // it was.
+            if (double.TryParse(txtQuantidadeCarga.Text, out quantidadeCarga) && quantidadeCarga > 0)
             {
                 TimeSpan x = UtlFormatacao.ConverteParaTimeSapn(mskCiclo.Text);
                 // Rescales by the ratio new/old batch count: a 02:00:00 cycle with QuantidadeAtual
@@ -307,7 +309,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             }
             else
             {
-                txtQuantidadeCarga.Text = "0";
+                txtQuantidadeCarga.Text = QuantidadeAtual.ToString("N10");
+                txtQtdeTotal.Text = (decimal.Parse(txtQtdePorCarga.Text) * QuantidadeAtual).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
                 MessageBox.Show("Informe uma quantidade válida!", "Sabre Indústria", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 txtQuantidadeCarga.Focus();
             }
@@ -365,7 +368,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
                 CtrlConsultaCadastros consultaCadastros = new CtrlConsultaCadastros();
                 List<RetornoConsulta> retornoPesquisa = consultaCadastros.Consultar(consulta);
-                var selecionado = retornoPesquisa[0];
+                var selecionado = retornoPesquisa.Count > 0 ? retornoPesquisa[0] : null;
                 if (selecionado != null) produto = controladorProdutoAcabado.ObterProdutoAcabado(selecionado.Codigo);
             }
             txtCodigoPI.Text = produto.Codigo.ToString();
@@ -436,7 +439,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
                 CtrlConsultaCadastros consultaCadastros = new CtrlConsultaCadastros();
                 List<RetornoConsulta> retornoPesquisa = consultaCadastros.Consultar(consulta);
-                var selecionado = retornoPesquisa[0];
+                var selecionado = retornoPesquisa.Count > 0 ? retornoPesquisa[0] : null;
                 if (selecionado != null)
                     materiaPrima = controladorMateriaPrima.ObterMateriaPrima(selecionado.Codigo);
             }

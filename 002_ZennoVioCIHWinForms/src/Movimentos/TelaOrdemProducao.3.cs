@@ -562,9 +562,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtQuantidadeCarga_Enter(object sender, EventArgs e)
         {
-            // Keeps the value the field held on entry; the field must contain a valid number or
-            // this throws.
-            QuantidadeAtual = decimal.Parse(txtQuantidadeCarga.Text);
+            // Keeps the value the field held on entry; a field that holds no count above zero (a
+            // cleared screen, a zero never applied) keeps the last value.
+            if (UtlValidacao.IsNumeric(txtQuantidadeCarga.Text) && decimal.Parse(txtQuantidadeCarga.Text) > 0)
+                QuantidadeAtual = decimal.Parse(txtQuantidadeCarga.Text);
 
         }
         private void txtCodigoProductSimilar_KeyPress(object sender, KeyPressEventArgs e)

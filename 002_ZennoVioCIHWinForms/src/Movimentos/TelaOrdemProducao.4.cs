@@ -509,8 +509,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private void gridMOMaoDeObra_KeyDown(object sender, KeyEventArgs e)
         {
             // The grids index straight into the plan lists by row, so this depends on the grid
-            // rows keeping the same order as CentrosTrabalho and MaoDeObras. Every key press in
-            // this grid removes the current labour row.
+            // rows keeping the same order as CentrosTrabalho and MaoDeObras. Delete removes the
+            // current labour row; other keys do nothing.
+            if (e.KeyCode != Keys.Delete || gridMOMaoDeObra.CurrentRow == null)
+                return;
             IMaoDeObra mo = ordemProducao.Plano.CentrosTrabalho[gridMOCentroTrabalho.CurrentRow.Index].MaoDeObras[gridMOMaoDeObra.CurrentRow.Index];
             // Only labour that has a positive code has been persisted, so only those rows are
             // deleted through the controller. Rows added on screen and not yet saved are just
@@ -529,7 +531,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             if (e.KeyChar == '\r')
             {
 
-                if (UtlValidacao.IsNumeric(this.txtQtdeTotal.Text) && UtlValidacao.IsNumeric(txtQtdePorCarga.Text))
+                if (UtlValidacao.IsNumeric(this.txtQtdeTotal.Text) && UtlValidacao.IsNumeric(txtQtdePorCarga.Text) && decimal.Parse(txtQtdePorCarga.Text) != 0)
                 {
                     // The value on screen is saved as QuantidadeAtual before it is overwritten, so
                     // a later invalid entry in txtQuantidadeCarga_Leave can restore it.
@@ -538,7 +540,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     var qtdePorCarga = decimal.Parse(this.txtQtdePorCarga.Text);
                     // The load count is total divided by quantity per load, shown with ten
                     // decimals; for example 250 over 40 gives 6.2500000000. A quantity per load of
-                    // zero throws DivideByZeroException, because IsNumeric checks only the format.
+                    // zero is passed over by the check above, as the division needs it.
                     this.txtQuantidadeCarga.Text = (total / qtdePorCarga).ToString("N10");
                     // This re-parses the formatted text rather than reusing the division result,
                     // so the screen and the recalculation both use the same ten-decimal value.
@@ -552,13 +554,14 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 return;
             ProgressoProducao progresso = new ProgressoProducao();
 
-            progresso.CodigoComponente = gridMPMateriaPrima.CurrentRow.Cells[1].Value.ToString();
+            progresso.CodigoComponente = gridMPMateriaPrima.CurrentRow.Cells[0].Value.ToString();
+            progresso.CodigoComponenteMov = Int64.Parse(gridMPMateriaPrima.CurrentRow.Cells[1].Value.ToString());
             progresso.NomeComponente = gridMPMateriaPrima.CurrentRow.Cells[2].Value.ToString();
             progresso.EComponente = EComponenteProgresso.MateriaPrima;
             progresso.StatusProgresso = ObterStatusPorNome(gridMPMateriaPrima.CurrentRow.Cells[5].Value.ToString());
-            progresso.Produto.Codigo = gridMPMateriaPrima.CurrentRow.Cells[1].Value.ToString();
+            progresso.Produto.Codigo = gridMPMateriaPrima.CurrentRow.Cells[0].Value.ToString();
             // The work centre's movement code is passed with the flag true, which marks the entry
-            // as made per load. The component code here comes from column 1, not column 0.
+            // as made per load. Codes are read from the same columns as the context menu's entry.
             TelaApontamento telaApontamento = new TelaApontamento(controlador.ObterEnumeradorApontamento(EComponenteProgresso.MateriaPrima), ordemProducao, progresso, true, ordemProducao.Plano.CentrosTrabalho[gridMPCentroTrabalho.CurrentRow.Index].CodigoNoMovimento, false);
 
             telaApontamento.ShowDialog();

@@ -96,7 +96,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void gridPIProdutoAcabado_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && gridPIProdutoAcabado.CurrentRow != null)
             {
                 // Only items still in AGUARDANDO status can be deleted. Any other status blocks
                 // the deletion without asking.
@@ -130,7 +130,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void dataGridProductSimilar_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && dataGridProductSimilar.CurrentRow != null)
             {
                 // Same rule as intermediate products: a similar product that has left AGUARDANDO
                 // cannot be deleted.
@@ -212,7 +212,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private void gridMPMateriaPrima_KeyDown(object sender, KeyEventArgs e)
         {
 
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && gridMPMateriaPrima.CurrentRow != null)
             {
                 // Raw material follows the same rule, so consumption that is under way blocks the
                 // deletion.

@@ -276,6 +276,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             {
                 lblDataHoraConclusao.Text = "AGUARDANDO CONCLUSÃO";
                 lblTempoGasto.Text = "AGUARDANDO CONCLUSÃO";
+                lblTempoProduzindo.Text = "AGUARDANDO CONCLUSÃO";
             }
         }
 
@@ -490,9 +491,9 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
 
             MessageBox.Show(resultado.Mensagem, "Sabre Indústria", MessageBoxButtons.OK, messageBoxIcon);
-            // The screen reloads even after a failed save, replacing what was typed with the
-            // stored data.
-            CarregarTela(long.Parse(txtCodigo.Text));
+            // The screen reloads the stored data after a save; a failed save keeps what was typed.
+            if (resultado.Status)
+                CarregarTela(long.Parse(txtCodigo.Text));
         }
 
         private void ConcluirComPlanejado()
@@ -528,9 +529,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 messageBoxIcon = MessageBoxIcon.Error;
 
             MessageBox.Show(resultado.Mensagem, "Sabre Indústria", MessageBoxButtons.OK, messageBoxIcon);
-            // The reload refreshes status-dependent controls after the save attempt, successful or
-            // not.
-            CarregarTela(long.Parse(txtCodigo.Text));
+            // The reload refreshes status-dependent controls after a save; a failed save keeps
+            // what the screen holds.
+            if (resultado.Status)
+                CarregarTela(long.Parse(txtCodigo.Text));
         }
 
 

@@ -46,10 +46,10 @@ namespace ZennoVio.CIH_WinForms.Relatorios
             string s;
             var diretorio = "D:\\Desenvolvimento\\PublicoPontoNet\\Bibliotecas";
             var nomeNameSpace = nameSpace.Split('.');
-            // Removes every occurrence of the first segment, then the leading dot. For example,
+            // Removes the leading first segment, then the leading dot. For example,
             // "ZennoVio.Relatorios.Industria" becomes "Relatorios.Industria", then
             // "Relatorios\Industria".
-            s = nameSpace.Replace(nomeNameSpace[0],"");
+            s = nameSpace.Substring(nomeNameSpace[0].Length);
             s = s.Remove(0,1);
             s = s.Replace(".", "\\");
 

@@ -320,8 +320,7 @@ namespace ZennoVio.Controladores.Movimentos
         /// start (order and first work centre in production), opening controls, a component's time
         /// or quantity and new status, finished-goods output, pause/resume, conclusion.
         /// </summary>
-        /// <param name="codigoCTMov">For raw material per load: the work centre's movement code (the
-        /// posting's CodigoComponente then holds the raw material's movement code).</param>
+        /// <param name="codigoCTMov">For raw material per load: the work centre's movement code.</param>
         public Retorno SalvarApontamento(ApontamentoProducao apontamento, bool porCarga, long codigoCTMov, List<ControleApontamento> controles)
         {
             OrdemProducao ordem = fachada.Obter(apontamento.CodigoOrdemProducao);
@@ -363,8 +362,6 @@ namespace ZennoVio.Controladores.Movimentos
                 case ETipoApontamento.ApontamentoProdutoConsumo:
                     if (apontamento.Quantidade <= 0)
                         return new Retorno(false, "Informe uma quantidade maior que zero!");
-                    if (porCarga)
-                        apontamento.CodigoComponenteMov = long.Parse(apontamento.CodigoComponente);
                     IEnumerable<ICentroTrabalho> onde = porCarga ? centros.Where(c => c.CodigoNoMovimento == codigoCTMov) : centros;
                     foreach (IMateriaPrima mp in onde.SelectMany(c => c.MateriasPrimas).Where(m => m.CodigoMPMov == apontamento.CodigoComponenteMov))
                         mp.Status = apontamento.Status;
