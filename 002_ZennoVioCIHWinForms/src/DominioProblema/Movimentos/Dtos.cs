@@ -42,10 +42,7 @@ namespace ZennoVio.DominioProblema.Movimentos
         public string NumeroLote { get; set; }
         public DateTime DataEmissao { get; set; }
     }
-}
 
-namespace ZennoVio.DominioProblema.Movimentos
-{
     /// <summary>A control of one of an order's components, as the opening posting lists it.</summary>
     public class ControleApontamento
     {
