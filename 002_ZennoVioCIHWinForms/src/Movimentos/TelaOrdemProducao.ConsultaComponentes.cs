@@ -46,12 +46,11 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 consulta.Criterio = ECriterioConsulta.comecando_com;
                 consulta.TipoDeDado = ETipoDeDado.TEXTO;
                 consulta.Condicao = txtCodigoEngenharia.Text;
-                RetornoConsulta selecionado = new RetornoConsulta();
                 CtrlConsultaCadastros consultaCadastros = new CtrlConsultaCadastros();
                 List<RetornoConsulta> retorno = consultaCadastros.Consultar(consulta);
                 if (retorno.Count > 0)
                 {
-                    selecionado = retorno[0];
+                    RetornoConsulta selecionado = retorno[0];
                     // The code comes back as text and is parsed as long, so a non-numeric code
                     // throws FormatException.
                     if (selecionado != null) produto = controladorProduto.ObterEngenhariaPorCodigo(long.Parse(selecionado.Codigo));
@@ -400,12 +399,11 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 consulta.Criterio = ECriterioConsulta.comecando_com;
                 consulta.TipoDeDado = ETipoDeDado.TEXTO;
                 consulta.Condicao = txtCodigoProductSimilar.Text;
-                RetornoConsulta selecionado = new RetornoConsulta();
                 CtrlConsultaCadastros consultaCadastros = new CtrlConsultaCadastros();
                 List<RetornoConsulta> retorno = consultaCadastros.Consultar(consulta);
                 if (retorno.Count > 0)
                 {
-                    selecionado = retorno[0];
+                    RetornoConsulta selecionado = retorno[0];
                     if (selecionado != null) produto = controladorProdutoAcabado.ObterProdutoAcabado(selecionado.Codigo);
                 }
             }

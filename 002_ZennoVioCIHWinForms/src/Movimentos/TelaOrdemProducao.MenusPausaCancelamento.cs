@@ -69,7 +69,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void gridMPMateriaPrimaAlternativa_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)27)//ESC
+            if (e.KeyChar == (char)Keys.Escape)//ESC
             {
                 gridMPMateriaPrimaAlternativa.SendToBack();
                 lblMPAlternativa.SendToBack();
@@ -100,8 +100,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // while the selected work centre is in progress or resumed. Any other status disables
             // the button.
             btnApontarMPPorCarga.Enabled = ordemProducao.ProducaoSequenciada &&
-                (ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Status == EStatus.Emandamento | ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Status == EStatus.Retomada)
-                ? true : false;
+                (ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Status == EStatus.Emandamento | ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Status == EStatus.Retomada);
 
 
         }
@@ -247,7 +246,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             }
             // Code 0 means no operator was found or loaded, and the message treats that the same
             // as an inactive operator.
-            if (operador.Codigo == 0) { MessageBox.Show("Operador inativo ou não encontrado! ", "Pelririo Indústria", MessageBoxButtons.OK, MessageBoxIcon.Warning); ; txtMOCodigoOperador.Focus(); }
+            if (operador.Codigo == 0) { MessageBox.Show("Operador inativo ou não encontrado! ", "Pelririo Indústria", MessageBoxButtons.OK, MessageBoxIcon.Warning); txtMOCodigoOperador.Focus(); }
 
             else
             {
@@ -278,10 +277,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 if(dto.Descricao.Length < 34)
                     produtos.Descricao = dto.Descricao;
                 else
-                    produtos.Descricao = dto.Descricao.Substring(0, 34); ;
+                    produtos.Descricao = dto.Descricao.Substring(0, 34);
 
                 produtos.Marca = dto.Marca.Substring(0, dto.Marca.Length > 24 ? 24 : dto.Marca.Length);
-                produtos.Quantidade = decimal.Parse(dto.Quantidade.ToString());
+                produtos.Quantidade = dto.Quantidade;
                 produtos.NumeroOP = ordemProducao.Numero;
                 produtos.PesoBruto = dto.PesoBruto;
                 produtos.PesoLiquido = dto.PesoLiquido;

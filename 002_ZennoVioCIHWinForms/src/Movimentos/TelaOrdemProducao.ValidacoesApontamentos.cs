@@ -445,14 +445,14 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtCodigoEngenharia_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 ObterProdutoAcabado();
             }
         }
         private void txtCodPlano_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 ObterPlanoProducao();
             }
@@ -540,7 +540,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtQuantidadeCarga_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 decimal qtde;
                 decimal qtPorCarga;
@@ -570,7 +570,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtCodigoProductSimilar_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 ObterProdutoSimilar();
                 e.Handled = true;
@@ -584,7 +584,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtCodigoLote_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
 
                 if (txtCodigoLote.Text == "")
@@ -651,7 +651,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void TxtCodigoRefugo_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 ObterRefugo();
             }
@@ -709,7 +709,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtCodigoMP_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 ObterMateriaPrima();
             }
@@ -725,7 +725,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void txtCodigoPI_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == '\r')
             {
                 ObterProdutoIntermediario();
             }

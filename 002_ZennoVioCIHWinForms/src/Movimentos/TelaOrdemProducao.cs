@@ -222,12 +222,11 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void CarregarGridCustos(List<ICustoProducao> custos)
         {
-            decimal quantidadeTotal = 0;
             // The cost base is the finished-goods output total when that total is positive.
             // Otherwise it is loads times quantity per load, e.g. 10 × 2.5 = 25. Text that is not
             // numeric gives 0. This reads txtQuantidadeTotalSaidaPA, so CarregarGridSaidaPA must
             // run first.
-            quantidadeTotal = (UtlValidacao.IsNumeric(txtQuantidadeTotalSaidaPA.Text)
+            decimal quantidadeTotal = (UtlValidacao.IsNumeric(txtQuantidadeTotalSaidaPA.Text)
                 ? (decimal.Parse(txtQuantidadeTotalSaidaPA.Text) > 0 ? decimal.Parse(txtQuantidadeTotalSaidaPA.Text): decimal.Parse(txtQuantidadeCarga.Text) * decimal.Parse(txtQtdePorCarga.Text))
                 : 0);
 
