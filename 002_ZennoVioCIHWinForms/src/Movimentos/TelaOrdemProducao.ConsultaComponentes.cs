@@ -103,8 +103,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             txtNomePA.Text = produto.ProdutoAcabado.Nome;
             txtCodPlano.Text = ordemProducao.Plano.Codigo.ToString();
             txtNomePlano.Text = ordemProducao.Plano.Nome;
-            var produtoeErp = new ControladorCadProdutoAcabado();
-            ProdutoERP produtoERP = produtoeErp.ObterProdutoERPPorCodigo(produto.ProdutoAcabado.Codigo);
+            var controladorProdutoAcabado = new ControladorCadProdutoAcabado();
+            ProdutoERP produtoERP = controladorProdutoAcabado.ObterProdutoERPPorCodigo(produto.ProdutoAcabado.Codigo);
             produtoSimilarBindingSource.DataSource = produto.ProdutoSimilares;
 
             cbUnidadesPA.DataSource = PreencherComboUnidades(produtoERP.Unidades);
@@ -230,13 +230,13 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // it was.
             if (double.TryParse(txtQuantidadeCarga.Text, out quantidadeCarga) && quantidadeCarga > 0)
             {
-                TimeSpan x = UtlFormatacao.ConverteParaTimeSapn(mskCiclo.Text);
+                TimeSpan ciclo = UtlFormatacao.ConverteParaTimeSapn(mskCiclo.Text);
                 // Rescales by the ratio new/old batch count: a 02:00:00 cycle with QuantidadeAtual
                 // 2 and a new count of 3 becomes 03:00:00. A QuantidadeAtual of 0 makes this a
                 // double division by zero, so the ticks become infinite or NaN before the cast to
                 // long.
-                x = TimeSpan.FromTicks((long)((x.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
-                mskCiclo.Text = UtlFormatacao.FormatarHoraMinutoSegundo(x);
+                ciclo = TimeSpan.FromTicks((long)((ciclo.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
+                mskCiclo.Text = UtlFormatacao.FormatarHoraMinutoSegundo(ciclo);
                 txtQtdeTotal.Text = (decimal.Parse(txtQtdePorCarga.Text) * decimal.Parse(txtQuantidadeCarga.Text)).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
 
                 foreach (ICentroTrabalho centroTrabalho in ordemProducao.Plano.CentrosTrabalho)
@@ -455,55 +455,55 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // The root node is always at index 0; every later node path starts from Nodes[0].
             TvOrdemProducao.Nodes.Add("Ordem de Produção Número: " + ordemProducao.Numero + " Quantidade: " + ordemProducao.Quantidade.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro)) + " Data de Criação: " + ordemProducao.DataCriacao.ToString() + " Status: " + ordemProducao.Status.ToString());
 
-            // count is the index of the current work-centre node, and count2 is the index of the
+            // indiceCentro is the index of the current work-centre node, and indiceGrupo is the index of the
             // group node under it that receives the children.
-            int count = 0;
-            int count2 = 0;
+            int indiceCentro = 0;
+            int indiceGrupo = 0;
             try
             {
                 foreach (ICentroTrabalho ct in ordemProducao.Plano.CentrosTrabalho)
                 {
                     TvOrdemProducao.Nodes[0].Nodes.Add("Centro de Trabalho :" + ct.Nome + " Status: " + ct.Status.ToString());
-                    count2 = 0;
+                    indiceGrupo = 0;
                     if (ct.EstacoesTrabalho.Count > 0)
                     {
-                        TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Add("Estações de Trabalho");
+                        TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Add("Estações de Trabalho");
                         foreach (IEstacaoTrabalho estacao in ct.EstacoesTrabalho)
                         {
-                            TvOrdemProducao.Nodes[0].Nodes[count].Nodes[count2].Nodes.Add(estacao.Codigo + " - " + estacao.Nome + " Tempo de Produção: " + estacao.TempoProducao);
+                            TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes[indiceGrupo].Nodes.Add(estacao.Codigo + " - " + estacao.Nome + " Tempo de Produção: " + estacao.TempoProducao);
                         }
                     }
                     if (ct.Maquinas.Count > 0)
                     {
-                        TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Add("Máquinas");
-                        // After a group node is added, count2 moves to the last child so that
+                        TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Add("Máquinas");
+                        // After a group node is added, indiceGrupo moves to the last child so that
                         // items land under the group just created; the station group relies on
-                        // count2 having been reset to 0.
-                        if (TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Count > 0)
-                            count2 = TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Count - 1;
+                        // indiceGrupo having been reset to 0.
+                        if (TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Count > 0)
+                            indiceGrupo = TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Count - 1;
                         foreach (IMaquina maq in ct.Maquinas)
                         {
-                            TvOrdemProducao.Nodes[0].Nodes[count].Nodes[count2].Nodes.Add(maq.Codigo + " - " + maq.Nome + " Tempo de Produção: " + maq.TempoProducao);
+                            TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes[indiceGrupo].Nodes.Add(maq.Codigo + " - " + maq.Nome + " Tempo de Produção: " + maq.TempoProducao);
                         }
                     }
                     if (ct.MateriasPrimas.Count > 0)
                     {
-                        TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Add("Matérias Primas");
-                        if (TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Count > 0)
-                            count2 = TvOrdemProducao.Nodes[0].Nodes[count].Nodes.Count - 1;
+                        TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Add("Matérias Primas");
+                        if (TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Count > 0)
+                            indiceGrupo = TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes.Count - 1;
                         foreach (IMateriaPrima mp in ct.MateriasPrimas)
                         {
-                            TvOrdemProducao.Nodes[0].Nodes[count].Nodes[count2].Nodes.Add(mp.Codigo + " - " + mp.Nome + " Quantidade: " + mp.Quantidade.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro)));
+                            TvOrdemProducao.Nodes[0].Nodes[indiceCentro].Nodes[indiceGrupo].Nodes.Add(mp.Codigo + " - " + mp.Nome + " Quantidade: " + mp.Quantidade.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro)));
                         }
                     }
-                    // count grows once per work centre, keeping it in step with the work-centre
+                    // indiceCentro grows once per work centre, keeping it in step with the work-centre
                     // nodes added under the root.
-                    count++;
+                    indiceCentro++;
                 }
             }
-            catch (Exception arvorexcept)
+            catch (Exception ex)
             {
-                MessageBox.Show("Ocorreu um problema ao carregar a Tree View!" + arvorexcept.Message, "Sabre Indústria", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Ocorreu um problema ao carregar a Tree View!" + ex.Message, "Sabre Indústria", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion

@@ -213,7 +213,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private void ObterOperador()
         {
             Operador operador = new Operador();
-            ControladorCadOperador controlador = new ControladorCadOperador();
+            ControladorCadOperador controladorOperador = new ControladorCadOperador();
 
             // Text that is not numeric opens the operator search instead of searching by code. If
             // the user closes the search without a choice, the operator keeps code 0.
@@ -223,7 +223,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 consulta.ShowDialog();
                 if (consulta.CodigoSelecionado > 0)
                 {
-                    operador = controlador.ObterOperador(consulta.CodigoSelecionado);
+                    operador = controladorOperador.ObterOperador(consulta.CodigoSelecionado);
                 }
             }
             else
@@ -241,7 +241,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 {
                     var resultado = retorno[0];
                     if (resultado != null)
-                        operador = controlador.ObterOperador(long.Parse(resultado.Codigo));
+                        operador = controladorOperador.ObterOperador(long.Parse(resultado.Codigo));
                 }
             }
             // Code 0 means no operator was found or loaded, and the message treats that the same
@@ -268,26 +268,26 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 DtoEtiquetaProdutoAcabado dto = ctrlApontamento.ObterDadosParaEtiqueta(gridSaidaPA.CurrentRow.Cells[0].Value.ToString(), UtlGeral.ObterCodigoEmpresaLogada());
 
                 List<Produto> listaEtiquetas = new List<Produto>();
-                Produto produtos = new Produto();
+                Produto produto = new Produto();
                 // The product id is set to 0 on this reprinted label.
-                produtos.IdProd = 0; //Id Produto
-                produtos.CodBarras = dto.CodBarras;
+                produto.IdProd = 0; //Id Produto
+                produto.CodBarras = dto.CodBarras;
                 // The description is cut to 34 characters and the brand to 24, so that both fit
                 // the label fields.
                 if(dto.Descricao.Length < 34)
-                    produtos.Descricao = dto.Descricao;
+                    produto.Descricao = dto.Descricao;
                 else
-                    produtos.Descricao = dto.Descricao.Substring(0, 34);
+                    produto.Descricao = dto.Descricao.Substring(0, 34);
 
-                produtos.Marca = dto.Marca.Substring(0, dto.Marca.Length > 24 ? 24 : dto.Marca.Length);
-                produtos.Quantidade = dto.Quantidade;
-                produtos.NumeroOP = ordemProducao.Numero;
-                produtos.PesoBruto = dto.PesoBruto;
-                produtos.PesoLiquido = dto.PesoLiquido;
-                produtos.IdRastreabilidade = dto.IdRastreabilidade;
-                produtos.NumeroLote = dto.NumeroLote;
-                produtos.DataEmissao = dto.DataEmissao;
-                listaEtiquetas.Add(produtos);
+                produto.Marca = dto.Marca.Substring(0, dto.Marca.Length > 24 ? 24 : dto.Marca.Length);
+                produto.Quantidade = dto.Quantidade;
+                produto.NumeroOP = ordemProducao.Numero;
+                produto.PesoBruto = dto.PesoBruto;
+                produto.PesoLiquido = dto.PesoLiquido;
+                produto.IdRastreabilidade = dto.IdRastreabilidade;
+                produto.NumeroLote = dto.NumeroLote;
+                produto.DataEmissao = dto.DataEmissao;
+                listaEtiquetas.Add(produto);
 
 
 
@@ -359,10 +359,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // The context menu needs two things: the work centre's status must be in progress or
             // resumed, and the station row itself must not be concluded. This compares the exact
             // grid text, which is case sensitive.
-            bool btnLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
+            bool podeLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
                                             gridPPEstacaoTrabalho.CurrentRow.Cells[6].Value.ToString() != "Concluido" : false;
 
-            if (btnLancarApontamento)
+            if (podeLancarApontamento)
             {
                 eComp = EComponenteProgresso.EstacaoTrabalho;
                 var hit = gridPPEstacaoTrabalho.HitTest(e.X, e.Y);
@@ -387,10 +387,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // click, including left clicks.
             eComp = EComponenteProgresso.Maquina;
 
-            bool btnLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
+            bool podeLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
                                             gridPPMaquina.CurrentRow.Cells[8].Value.ToString() != "Concluido" : false;
 
-            if (btnLancarApontamento)
+            if (podeLancarApontamento)
             {
 
                 var hit = gridPPMaquina.HitTest(e.X, e.Y);
@@ -407,10 +407,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void gridMPMateriaPrima_MouseClick(object sender, MouseEventArgs e)
         {
-            bool btnLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
+            bool podeLancarApontamento = e.Button == MouseButtons.Right && new List<string> { "EmAndamento", "Retomada" }.Contains(gridPPCentroTrabalho.CurrentRow.Cells[8].Value.ToString()) ?
                                             gridMPMateriaPrima.CurrentRow.Cells[5].Value.ToString() != "Concluido" : false;
 
-            if (btnLancarApontamento)
+            if (podeLancarApontamento)
             {
 
 
@@ -473,34 +473,34 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 return;
 
             cbMOComponente.Items.Clear();
-            MaoDeObra cmb = new MaoDeObra();
-            cmb.TipoComponente = ETipoComponente.CentroTrabalho;
+            MaoDeObra maoDeObra = new MaoDeObra();
+            maoDeObra.TipoComponente = ETipoComponente.CentroTrabalho;
             // The first item is always the work centre itself, followed by its stations and then
             // its machines. This is why SelectedIndex 0 below selects the centre.
-            cmb.CodigoComponente = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Codigo;
-            cmb.CodigoCompMov = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].CodigoNoMovimento;
-            cmb.NomeComponente = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Nome;
-            cmb.HorasTrabalhadas = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].TempoProducao;
-            cbMOComponente.Items.Add(cmb);
+            maoDeObra.CodigoComponente = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Codigo;
+            maoDeObra.CodigoCompMov = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].CodigoNoMovimento;
+            maoDeObra.NomeComponente = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Nome;
+            maoDeObra.HorasTrabalhadas = ordemProducao.Plano.CentrosTrabalho[e.RowIndex].TempoProducao;
+            cbMOComponente.Items.Add(maoDeObra);
             foreach (var estacaoTrabalho in ordemProducao.Plano.CentrosTrabalho[e.RowIndex].EstacoesTrabalho)
             {
-                cmb = new MaoDeObra();
-                cmb.TipoComponente = ETipoComponente.EstacaoTrabalho;
-                cmb.CodigoComponente = estacaoTrabalho.Codigo;
-                cmb.CodigoCompMov = estacaoTrabalho.CodigoNoMovimento;
-                cmb.NomeComponente = estacaoTrabalho.Nome;
-                cmb.HorasTrabalhadas = estacaoTrabalho.TempoProducao;
-                cbMOComponente.Items.Add(cmb);
+                maoDeObra = new MaoDeObra();
+                maoDeObra.TipoComponente = ETipoComponente.EstacaoTrabalho;
+                maoDeObra.CodigoComponente = estacaoTrabalho.Codigo;
+                maoDeObra.CodigoCompMov = estacaoTrabalho.CodigoNoMovimento;
+                maoDeObra.NomeComponente = estacaoTrabalho.Nome;
+                maoDeObra.HorasTrabalhadas = estacaoTrabalho.TempoProducao;
+                cbMOComponente.Items.Add(maoDeObra);
             }
             foreach (var maquina in ordemProducao.Plano.CentrosTrabalho[e.RowIndex].Maquinas)
             {
-                cmb = new MaoDeObra();
-                cmb.TipoComponente = ETipoComponente.Maquina;
-                cmb.CodigoComponente = maquina.Codigo;
-                cmb.CodigoCompMov = maquina.CodigoNoMovimento;
-                cmb.NomeComponente = maquina.Nome;
-                cmb.HorasTrabalhadas = maquina.TempoProducao;
-                cbMOComponente.Items.Add(cmb);
+                maoDeObra = new MaoDeObra();
+                maoDeObra.TipoComponente = ETipoComponente.Maquina;
+                maoDeObra.CodigoComponente = maquina.Codigo;
+                maoDeObra.CodigoCompMov = maquina.CodigoNoMovimento;
+                maoDeObra.NomeComponente = maquina.Nome;
+                maoDeObra.HorasTrabalhadas = maquina.TempoProducao;
+                cbMOComponente.Items.Add(maoDeObra);
             }
             cbMOComponente.SelectedIndex = 0;
         }

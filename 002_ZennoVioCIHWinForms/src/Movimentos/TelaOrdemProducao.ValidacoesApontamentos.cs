@@ -175,10 +175,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             }
             else
             {
-                bool status = true;
+                bool podeConcluir = true;
 
                 // Conclusion is only considered while the order is producing, started or resumed;
-                // any other non-cancelled status falls through with status still true.
+                // any other non-cancelled status falls through with podeConcluir still true.
                 var statusConcluiproducao = new List<int>() { (int)EStatus.Produzindo, (int)EStatus.Iniciado, (int)EStatus.Retomado };
 
                 if (statusConcluiproducao.Contains((int)ordemProducao.Status))
@@ -199,37 +199,37 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                         {
                             if (mp.Status != EStatus.Iniciado)
                             {
-                                status = false;
+                                podeConcluir = false;
                                 break;
                             }
                         }
-                        if (!status) { break; }
+                        if (!podeConcluir) { break; }
 
                         foreach (IProdutoAcabado pi in ct.ProdutosIntermediarios)
                         {
                             if (pi.Status != EStatus.Iniciado)
                             {
-                                status = false;
+                                podeConcluir = false;
                                 break;
                             }
                         }
-                        if (!status) { break; }
+                        if (!podeConcluir) { break; }
 
                         foreach (IRefugo r in ct.Refugos)
                         {
                             if (r.Status != EStatus.Iniciado)
                             {
-                                status = false;
+                                podeConcluir = false;
                                 break;
                             }
                         }
-                        if (!status) { break; }
+                        if (!podeConcluir) { break; }
                     }
                 }
 
-                // Reached for statuses outside the in-progress list as well, where status is still
+                // Reached for statuses outside the in-progress list as well, where podeConcluir is still
                 // true and the button becomes enabled.
-                btnConcluirProducao.Enabled = status;
+                btnConcluirProducao.Enabled = podeConcluir;
                 if (ordemProducao.Status == EStatus.Pausado) btnPausarProducao.Text = "Retomar Produção";
             }
         }
@@ -613,13 +613,13 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     filtros.TipoDeDado = ETipoDeDado.Numerico;
                     filtros.Condicao = txtCodigoLote.Text;
                     var contrLote = new ZennoVio.Controladores.Consultas.CtrlConsultaMovimentos();
-                    List<RetornoConsulta> lote = contrLote.Consultar(filtros);
-                    if (lote.Count > 0)
+                    List<RetornoConsulta> lotes = contrLote.Consultar(filtros);
+                    if (lotes.Count > 0)
                     {
-                        RetornoConsulta pFormulaVenda = lote[0];
-                        if (pFormulaVenda != null)
+                        RetornoConsulta loteEncontrado = lotes[0];
+                        if (loteEncontrado != null)
                         {
-                            txtCodigoLote.Text = pFormulaVenda.Codigo;
+                            txtCodigoLote.Text = loteEncontrado.Codigo;
                             return;
                         }
                         else
@@ -658,9 +658,9 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void TxtQuantidadeRefugo_Leave(object sender, EventArgs e)
         {
-            decimal num;
+            decimal quantidade;
             // Invalid or empty input is reset to zero so later parsing of the field cannot fail.
-            if (decimal.TryParse(TxtQuantidadeRefugo.Text, out num))
+            if (decimal.TryParse(TxtQuantidadeRefugo.Text, out quantidade))
                 TxtQuantidadeRefugo.Text = decimal.Parse(TxtQuantidadeRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
             else
                 TxtQuantidadeRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
@@ -668,8 +668,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         }
         private void TxtPercentualRefugo_Leave(object sender, EventArgs e)
         {
-            decimal num;
-            if (decimal.TryParse(TxtPercentualRefugo.Text, out num))
+            decimal percentual;
+            if (decimal.TryParse(TxtPercentualRefugo.Text, out percentual))
                 TxtPercentualRefugo.Text = decimal.Parse(TxtPercentualRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
             else
                 TxtPercentualRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
@@ -682,16 +682,16 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             if (TxtNomeRefugo.Text != "")
             {
                 var controle = new ControladorCadRefugo();
-                var produtoApontado = controle.ObterRefugoPorCodgio(long.Parse(TxtCodigoRefugo.Text));
-                produtoApontado.Quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
-                produtoApontado.Percentual = decimal.Parse(TxtPercentualRefugo.Text);
+                var refugo = controle.ObterRefugoPorCodgio(long.Parse(TxtCodigoRefugo.Text));
+                refugo.Quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
+                refugo.Percentual = decimal.Parse(TxtPercentualRefugo.Text);
                 // Scrap cost is quantity times unit cost; for example 4 at 2.50 gives 10.00.
-                produtoApontado.CustoTotal = produtoApontado.Quantidade * produtoApontado.CustoUnitario;
-                produtoApontado.eTipoRefugo = (ETipoRefugo)cboTipoRefugo.SelectedIndex;
-                produtoApontado.eTipoTratamento = (ETipoTratamento)cboTipoTratamentoRefugo.SelectedIndex;
+                refugo.CustoTotal = refugo.Quantidade * refugo.CustoUnitario;
+                refugo.eTipoRefugo = (ETipoRefugo)cboTipoRefugo.SelectedIndex;
+                refugo.eTipoTratamento = (ETipoTratamento)cboTipoTratamentoRefugo.SelectedIndex;
                 // The scrap goes into the work centre selected in the scrap grid, matched by row
                 // index.
-                ordemProducao.Plano.CentrosTrabalho[gridRefCentroTrabalho.CurrentRow.Index].Refugos.Add(produtoApontado);
+                ordemProducao.Plano.CentrosTrabalho[gridRefCentroTrabalho.CurrentRow.Index].Refugos.Add(refugo);
                 centrosTrabalhoBindingSource.ResetBindings(false);
             }
 

@@ -288,12 +288,12 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             try
             {
                 gridSaidaPA.Rows.Clear();
-                List<DtoDadosSaidaPA> saidaTemp = controlador.ObterDtoDadosSaidaPA(ordemProducao.Codigo, false);
-                if (saidaTemp.Count > 0)
+                List<DtoDadosSaidaPA> saidas = controlador.ObterDtoDadosSaidaPA(ordemProducao.Codigo, false);
+                if (saidas.Count > 0)
                 {
                     decimal quantidadeTotal = 0;
 
-                    foreach (DtoDadosSaidaPA item in saidaTemp)
+                    foreach (DtoDadosSaidaPA item in saidas)
                     {
                         int index = gridSaidaPA.Rows.Add();
                         gridSaidaPA.Rows[index].Cells[0].Value = item.NumeroApontamento;
@@ -335,8 +335,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private void CarregarCbUndPA()
         {
-            ControladorCadProdutoAcabado controlador = new ControladorCadProdutoAcabado();
-            ProdutoERP produto = controlador.ObterProdutoERPPorCodigo(ordemProducao.ProdutoAcabado.Codigo);
+            ControladorCadProdutoAcabado controladorProduto = new ControladorCadProdutoAcabado();
+            ProdutoERP produto = controladorProduto.ObterProdutoERPPorCodigo(ordemProducao.ProdutoAcabado.Codigo);
             cbUnidadesPA.DataSource = PreencherComboUnidades(produto.Unidades);
             // The lookup text must follow the "code | name - symbol" format that
             // PreencherComboUnidades gives the items.
