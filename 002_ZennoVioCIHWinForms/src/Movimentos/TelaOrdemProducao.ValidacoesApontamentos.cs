@@ -253,11 +253,11 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             {
                 MessageBox.Show(@"O plano de produção é inválido!", @"Sabre Indústria", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtCodigoEngenharia.Focus();
-                // The plan's cycle must not be the zero time "0000:00:00"; the check compares the
-                // text form, so it depends on how Ciclo formats to string.
                 return false;
             }
 
+            // The plan's cycle must not be the zero time "0000:00:00"; the check compares the
+            // text form, so it depends on how Ciclo formats to string.
             if (ordemProducao.Plano.Ciclo.ToString() == "0000:00:00")
             {
                 MessageBox.Show(@"Informe um tempo previsto para a ordem de produção!", @"Sabre Indústria", MessageBoxButtons.OK, MessageBoxIcon.Warning);
