@@ -7,7 +7,6 @@ using SabreFramework.Seguranca.Contexto;
 using ZennoVio.CIH_WinForms.Cadastros;
 using ZennoVio.CIH_WinForms.Movimentos;
 using ZennoVio.CIH_WinForms.Consultas;
-using ZennoVio.CIH_WinForms.Movimentos;
 using ZennoVio.CIH_WinForms.Properties;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
