@@ -196,8 +196,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // Clearing first keeps reloads from appending duplicates. With AllowUserToAddRows off,
             // row i always matches lista[i].
             gridApontamentos.Rows.Clear();
-            List<ApontamentoOM> lista = new List<ApontamentoOM>();
-            lista = controlador.ObterListaApontamentos(CodigoOM);
+            List<ApontamentoOM> lista = controlador.ObterListaApontamentos(CodigoOM);
 
             for (int i = 0; i < lista.Count; i++)
             {
@@ -269,8 +268,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
             SabreFramework.DominioProblema.Retorno retorno = controlador.Salvar(PreencherObjetoTela(), eTipoCRUD);
 
-            MessageBoxIcon icone = new MessageBoxIcon();
-            if (retorno.Status == true)
+            MessageBoxIcon icone;
+            if (retorno.Status)
             {
                 icone = MessageBoxIcon.Asterisk;
             }
@@ -327,8 +326,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 }
                 else
                 {
-                    long i = 0;
-                    if (long.TryParse(txtResponsavel.Text, out i))
+                    long codigoResponsavel;
+                    if (long.TryParse(txtResponsavel.Text, out codigoResponsavel))
                     {
                         FiltrosConsulta filtros = new FiltrosConsulta();
                         filtros.Campo = "Código";
@@ -367,7 +366,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         /// </summary>
         private void ObterProdutoERP()
         {
-            ProdutoERP produtoERP = new ProdutoERP();
+            ProdutoERP produtoERP;
 
             if (txtProduto.Text == "")
             {
@@ -381,7 +380,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     txtProduto.Text = produtoERP.Codigo;
                     txtNomeProduto.Text = produtoERP.Nome;
                     txtUnidade.Text = produtoERP.Unidades[0].Sigla;
-                    Auxiliar = produtoERP.Unidades[0].Codigo ;
+                    Auxiliar = produtoERP.Unidades[0].Codigo;
                 }
                 tela.Dispose();
             }
@@ -413,11 +412,11 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         /// </summary>
         private void txtQuantidade_Leave(object sender, EventArgs e)
         {
-            double i = 0;
+            double quantidade;
 
-            if (double.TryParse(txtQuantidade.Text, out i))
+            if (double.TryParse(txtQuantidade.Text, out quantidade))
             {
-                txtQuantidade.Text = double.Parse(txtQuantidade.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quantidades));
+                txtQuantidade.Text = quantidade.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quantidades));
             }
             else
             {
