@@ -39,10 +39,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
         private Label label2;
         private Label lblTituloTela;
         private DataGridView gridApontamentos;
-        private DataGridViewTextBoxColumn CodigoMP;
-        private DataGridViewTextBoxColumn Nome;
-        private DataGridViewTextBoxColumn CodUndAlt;
-        private DataGridViewTextBoxColumn NomeUnidade;
+        private DataGridViewTextBoxColumn colNumero;
+        private DataGridViewTextBoxColumn colDataApontamento;
+        private DataGridViewTextBoxColumn colHoraApontamento;
+        private DataGridViewTextBoxColumn colStatusOperacao;
         private GroupBox groupProduto;
         private Label label17;
         private Label label16;
@@ -68,7 +68,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             get;
             set;
         }
-        public long Auxiliar
+        public long CodigoUnidade
         {
             get;
             set;
@@ -224,9 +224,9 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             switch (eTipoApontamento)
             {
                 case ETipoApontamento.ApontamentoManutencao:
-                    ApontamentoManutencao objApontamento = new ApontamentoManutencao();
-                    objApontamento.Status = (EStatus)cbStatusOperacao.SelectedIndex;
-                    objeto.ApontamentoManutencao = objApontamento;
+                    ApontamentoManutencao apontamentoManutencao = new ApontamentoManutencao();
+                    apontamentoManutencao.Status = (EStatus)cbStatusOperacao.SelectedIndex;
+                    objeto.ApontamentoManutencao = apontamentoManutencao;
 
                     objeto.TipoApontamento = ETipoApontamento.ApontamentoManutencao;
                 break;
@@ -236,8 +236,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     apontamentoConsumo.Produto.Nome = txtNomeProduto.Text;
                     apontamentoConsumo.Quantidade = Double.Parse(txtQuantidade.Text);
                     apontamentoConsumo.Status = (EStatus)cbStatusOperacao.SelectedIndex;
-                    // Auxiliar holds the code of the product's first unit, set by ObterProdutoERP.
-                    apontamentoConsumo.CodigoUnidade = Auxiliar;
+                    // CodigoUnidade holds the code of the product's first unit, set by ObterProdutoERP.
+                    apontamentoConsumo.CodigoUnidade = CodigoUnidade;
                     apontamentoConsumo.Produto.Rastreabilidades = Progresso.Produto.Rastreabilidades;
                     // CodigoConsumo is only set when the current stage names a product.
                     apontamentoConsumo.CodigoVinculoConsumo = CodigoConsumo;
@@ -361,7 +361,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         /// <summary>
         /// A blank code opens the product picker, while a typed code is matched exactly. Either way
-        /// the product's first unit supplies the shown acronym and Auxiliar, so the product must
+        /// the product's first unit supplies the shown acronym and CodigoUnidade, so the product must
         /// have at least one unit.
         /// </summary>
         private void ObterProdutoERP()
@@ -380,7 +380,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     txtProduto.Text = produtoERP.Codigo;
                     txtNomeProduto.Text = produtoERP.Nome;
                     txtUnidade.Text = produtoERP.Unidades[0].Sigla;
-                    Auxiliar = produtoERP.Unidades[0].Codigo;
+                    CodigoUnidade = produtoERP.Unidades[0].Codigo;
                 }
                 tela.Dispose();
             }
@@ -401,7 +401,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     txtProduto.Text = produtoERP.Codigo;
                     txtNomeProduto.Text = produtoERP.Nome;
                     txtUnidade.Text = produtoERP.Unidades[0].Sigla;
-                    Auxiliar = produtoERP.Unidades[0].Codigo;
+                    CodigoUnidade = produtoERP.Unidades[0].Codigo;
                 }
             }
         }
@@ -468,10 +468,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             this.label2 = new Label();
             this.lblTituloTela = new Label();
             this.gridApontamentos = new DataGridView();
-            this.CodigoMP = new DataGridViewTextBoxColumn();
-            this.Nome = new DataGridViewTextBoxColumn();
-            this.CodUndAlt = new DataGridViewTextBoxColumn();
-            this.NomeUnidade = new DataGridViewTextBoxColumn();
+            this.colNumero = new DataGridViewTextBoxColumn();
+            this.colDataApontamento = new DataGridViewTextBoxColumn();
+            this.colHoraApontamento = new DataGridViewTextBoxColumn();
+            this.colStatusOperacao = new DataGridViewTextBoxColumn();
             this.groupProduto = new GroupBox();
             this.label17 = new Label();
             this.label16 = new Label();
@@ -810,10 +810,10 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             this.gridApontamentos.ColumnHeadersDefaultCellStyle = estiloCabecalhoColunas;
             this.gridApontamentos.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.gridApontamentos.Columns.AddRange(new DataGridViewColumn[] {
-            this.CodigoMP,
-            this.Nome,
-            this.CodUndAlt,
-            this.NomeUnidade});
+            this.colNumero,
+            this.colDataApontamento,
+            this.colHoraApontamento,
+            this.colStatusOperacao});
             estiloCelulas.Alignment = DataGridViewContentAlignment.MiddleLeft;
             estiloCelulas.BackColor = SystemColors.Window;
             estiloCelulas.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
@@ -841,40 +841,40 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             this.gridApontamentos.TabIndex = 88;
             this.gridApontamentos.TabStop = false;
             // 
-            // CodigoMP
+            // colNumero
             // 
-            this.CodigoMP.HeaderText = "Número";
-            this.CodigoMP.MinimumWidth = 6;
-            this.CodigoMP.Name = "CodigoMP";
-            this.CodigoMP.Width = 75;
+            this.colNumero.HeaderText = "Número";
+            this.colNumero.MinimumWidth = 6;
+            this.colNumero.Name = "colNumero";
+            this.colNumero.Width = 75;
             // 
-            // Nome
+            // colDataApontamento
             // 
             estiloData.Alignment = DataGridViewContentAlignment.MiddleCenter;
             estiloData.Format = "d";
             estiloData.NullValue = null;
-            this.Nome.DefaultCellStyle = estiloData;
-            this.Nome.HeaderText = "Data Apontamento";
-            this.Nome.MinimumWidth = 6;
-            this.Nome.Name = "Nome";
-            this.Nome.Width = 130;
+            this.colDataApontamento.DefaultCellStyle = estiloData;
+            this.colDataApontamento.HeaderText = "Data Apontamento";
+            this.colDataApontamento.MinimumWidth = 6;
+            this.colDataApontamento.Name = "colDataApontamento";
+            this.colDataApontamento.Width = 130;
             // 
-            // CodUndAlt
+            // colHoraApontamento
             // 
             estiloHora.Alignment = DataGridViewContentAlignment.MiddleCenter;
             estiloHora.Format = "T";
-            this.CodUndAlt.DefaultCellStyle = estiloHora;
-            this.CodUndAlt.HeaderText = "Hora Apontamento";
-            this.CodUndAlt.MinimumWidth = 6;
-            this.CodUndAlt.Name = "CodUndAlt";
-            this.CodUndAlt.Width = 130;
+            this.colHoraApontamento.DefaultCellStyle = estiloHora;
+            this.colHoraApontamento.HeaderText = "Hora Apontamento";
+            this.colHoraApontamento.MinimumWidth = 6;
+            this.colHoraApontamento.Name = "colHoraApontamento";
+            this.colHoraApontamento.Width = 130;
             // 
-            // NomeUnidade
+            // colStatusOperacao
             // 
-            this.NomeUnidade.HeaderText = "Status Operação";
-            this.NomeUnidade.MinimumWidth = 6;
-            this.NomeUnidade.Name = "NomeUnidade";
-            this.NomeUnidade.Width = 200;
+            this.colStatusOperacao.HeaderText = "Status Operação";
+            this.colStatusOperacao.MinimumWidth = 6;
+            this.colStatusOperacao.Name = "colStatusOperacao";
+            this.colStatusOperacao.Width = 200;
             // 
             // groupProduto
             // 
