@@ -139,7 +139,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             {
                 "Criado", "Iniciado", "Concluido", "Cancelado"
             };
-            cbStatusOperacao.SelectedIndex = 1;
+            cbStatusOperacao.SelectedIndex = (int)EStatus.Iniciado;
         }
         private void CarregarTelaInicial()
         {
@@ -155,9 +155,9 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // Consumption entries start as "Concluido". Maintenance entries start as "Iniciado"
             // while the stage is still Criado, otherwise as "Concluido".
             if (eTipoApontamento == ETipoApontamento.ApontamentoProdutoConsumo)
-                cbStatusOperacao.SelectedIndex = 2;
+                cbStatusOperacao.SelectedIndex = (int)EStatus.Concluido;
             else
-                cbStatusOperacao.SelectedIndex = Progresso.StatusProgresso == EStatus.Criado ? 1 : 2;
+                cbStatusOperacao.SelectedIndex = Progresso.StatusProgresso == EStatus.Criado ? (int)EStatus.Iniciado : (int)EStatus.Concluido;
 
             // Must run before the number is built below, which counts the grid rows.
             PreencherGrid();
