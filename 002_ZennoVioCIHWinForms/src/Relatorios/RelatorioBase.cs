@@ -24,7 +24,7 @@ namespace ZennoVio.CIH_WinForms.Relatorios
             var fachada = CriadorFachadaEmpresa.CrieFachadaEmpresa();
             IEmpresa empresa = fachada.Consultar(codigoEmpresa);
             
-            var relatorioPadrao = new RelatorioPadrao
+            return new RelatorioPadrao
             {
                 Empresa = empresa.Nome,
                 CidadeUF = empresa.Cidade.Nome + "-" + empresa.Cidade.Estado.Sigla,
@@ -36,33 +36,32 @@ namespace ZennoVio.CIH_WinForms.Relatorios
                 Versao =empresa.Versao,
                 Rodape = "Empresa Exemplo - www.empresa-exemplo.example"
             };
-            return relatorioPadrao;
         }
 
         public string ObtenhaDiretorio(string nameSpace)
         {
             //// Caso o arquivo não seja encontrado no diretório padrão C:\PELRIRIO\... ou caso o namespace seja diferente do diretório,
             /// passar o path correto do relatório
-            string s;
+            string caminho;
             var diretorio = "D:\\Desenvolvimento\\PublicoPontoNet\\Bibliotecas";
-            var nomeNameSpace = nameSpace.Split('.');
+            var segmentos = nameSpace.Split('.');
             // Removes the leading first segment, then the leading dot. For example,
             // "ZennoVio.Relatorios.Industria" becomes "Relatorios.Industria", then
             // "Relatorios\Industria".
-            s = nameSpace.Substring(nomeNameSpace[0].Length);
-            s = s.Remove(0,1);
-            s = s.Replace(".", "\\");
+            caminho = nameSpace.Substring(segmentos[0].Length);
+            caminho = caminho.Remove(0,1);
+            caminho = caminho.Replace(".", "\\");
 
             // The development library folder wins whenever it exists. Otherwise the path falls
             // under C:\PELRIRIO, e.g. C:\PELRIRIO\Relatorios\Industria\.
             if(Directory.Exists(diretorio))
-                s =diretorio + '\\' + s;
+                caminho =diretorio + '\\' + caminho;
             else
-                s = @"C:\PELRIRIO\" + s;
+                caminho = @"C:\PELRIRIO\" + caminho;
             
 
             // The trailing backslash lets callers append the .frx file name directly.
-            return s + @"\";
+            return caminho + @"\";
         }
 
         public void Visualizar(bool modal = true)
@@ -92,7 +91,7 @@ namespace ZennoVio.CIH_WinForms.Relatorios
         {
              // Export o relatório em .pdf
             Relatorio.Prepare();
-            Relatorio.Export(new PDFExport(), @arquivo);
+            Relatorio.Export(new PDFExport(), arquivo);
             
 
         }

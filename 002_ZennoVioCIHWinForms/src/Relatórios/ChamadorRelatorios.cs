@@ -71,7 +71,7 @@ namespace ZennoVio.CIH_WinForms.Relatórios
             Visualizar();
         }
 
-        public void RelatorioGenerico<T>(List<T> objeto, RelatorioPadrao cabecalho, string nomeArquivoFrx, string titulo, bool design = false)
+        public void RelatorioGenerico<T>(List<T> lista, RelatorioPadrao cabecalho, string nomeArquivoFrx, string titulo, bool design = false)
         {
             // An empty NomeRelatorio means no header was supplied, so the logged-in company's
             // header is built. The title is then always overwritten with the one passed in.
@@ -82,10 +82,10 @@ namespace ZennoVio.CIH_WinForms.Relatórios
 
             // Needs at least one item. An empty list throws here, and the first item's runtime
             // type names the data source.
-            T objetoDTO = objeto[0];
+            T objetoDTO = lista[0];
 
             Relatorio = new Report();
-            Relatorio.RegisterData(objeto, objetoDTO.GetType().Name, 20);
+            Relatorio.RegisterData(lista, objetoDTO.GetType().Name, 20);
             // The header is registered under its type name so templates can bind both the DTO list
             // and the company header.
             Relatorio.RegisterData(new[] { cabecalho }, cabecalho.GetType().Name);
