@@ -281,8 +281,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             TxtNomeRefugo.Text = "";
             CbUnidadeRefugo.DataSource = null;
             CbUnidadeRefugo.Items.Clear();
-            TxtPercentualRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
-            TxtQuantidadeRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
+            TxtPercentualRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
+            TxtQuantidadeRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
             TxtCodigoRefugo.Focus();
         }
 
@@ -298,7 +298,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             if (decimal.TryParse(TxtQuantidadeRefugo.Text, out intValue))
                 TxtQuantidadeRefugo.Text = decimal.Parse(TxtQuantidadeRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
             else
-                TxtQuantidadeRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
+                TxtQuantidadeRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             if (decimal.TryParse(TxtPercentualRefugo.Text, out intValue))
                 TxtPercentualRefugo.Text = decimal.Parse(TxtPercentualRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
             else
-                TxtPercentualRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
+                TxtPercentualRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
         }
 
         /// <summary>

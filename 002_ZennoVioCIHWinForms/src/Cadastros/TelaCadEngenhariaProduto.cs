@@ -215,9 +215,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
             if (codigo > 0)
             {
-                this.EngProd = new EngenhariaProduto();
-                // The new instance made on the previous line is replaced at once by what the
-                // controller returns. The result is treated as not found when its Codigo is 0.
+                // The result is treated as not found when its Codigo is 0.
                 this.EngProd = controlador.ObterEngenhariaPorCodigo(codigo);
                 // The unit combo box, the grids and the cost totals are filled only for a record
                 // that was found. The text boxes below are filled in every case, from whatever
@@ -418,7 +416,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             try
             {
                 ControladorCadMateriaPrima ctrl = new ControladorCadMateriaPrima();
-                IMateriaPrima mp = (IMateriaPrima)ctrl.ObterMateriaPrima(txtCodigoMP.Text);
+                IMateriaPrima mp = ctrl.ObterMateriaPrima(txtCodigoMP.Text);
 
                 mp.Quantidade = decimal.Parse(txtQuantidadeMP.Text);
 
@@ -462,11 +460,10 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         {
             try
             {
-                MaoDeObra mo = new MaoDeObra();
                 ControladorCadOperador ctrlOperador = new ControladorCadOperador();
                 // The selected combo item is cloned before it is changed, so the operator and cost
                 // set below do not change the shared item in the combo list.
-                mo = (MaoDeObra)UtlGeral.CriarClone(cbMOComponente.SelectedItem);
+                MaoDeObra mo = (MaoDeObra)UtlGeral.CriarClone(cbMOComponente.SelectedItem);
 
                 Operador operador = ctrlOperador.ObterOperador(long.Parse(this.txtMOCodigoOperador.Text));
                 mo.CodigoOperador = operador.Codigo;
@@ -551,7 +548,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 TelaSolicitacaoPermissao telaPermissao = new TelaSolicitacaoPermissao(UtlPermissao.Liberacoes, EPermissaoFuncionalidade.CadastrarEngenhariaProduto, EPermissaoLiberacao.Excluir, "Nome: " + txtNomePA.Text, "Cadastro Engenharia de Produto", true);
                 if (telaPermissao.PermissaoConcedida)
                 {
-                    MessageBoxIcon icon = MessageBoxIcon.None;
+                    MessageBoxIcon icon;
                     Retorno retorno = controlador.Excluir(PreencherObjetoTela());
                     if (retorno.Status)
                         icon = MessageBoxIcon.Information;
