@@ -25,8 +25,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         {
             if(txtCodigoProductSimilar.Text != "")
             {
-                ControladorCadProdutoAcabado controlador = new ControladorCadProdutoAcabado();
-                ProdutoAcabado produto = controlador.ObterProdutoAcabado(txtCodigoProductSimilar.Text);
+                ControladorCadProdutoAcabado controladorProdutoAcabado = new ControladorCadProdutoAcabado();
+                ProdutoAcabado produto = controladorProdutoAcabado.ObterProdutoAcabado(txtCodigoProductSimilar.Text);
                 // Rejects using the main product as its own similar product. This check runs
                 // before the lookup result is examined.
                 if (txtCodigoProductSimilar.Text != txtCodigoPA.Text)
@@ -102,8 +102,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             // the current culture. A typed code that was never looked up adds nothing.
             if (txtNomePI.Text != "" && UtlValidacao.IsNumeric(txtQuantidadePI.Text)) 
             {
-                ControladorCadProdutoAcabado controlador = new ControladorCadProdutoAcabado();
-                ProdutoAcabado pi = controlador.ObterProdutoAcabado(txtCodigoPI.Text);
+                ControladorCadProdutoAcabado controladorProdutoAcabado = new ControladorCadProdutoAcabado();
+                ProdutoAcabado pi = controladorProdutoAcabado.ObterProdutoAcabado(txtCodigoPI.Text);
                 pi.Quantidade = decimal.Parse(txtQuantidadePI.Text);
                 pi.UtilizarCustoMedio = chkPICustoMedio.Checked;
                 // The grid's current row index is used directly as the index into CentrosTrabalho.
@@ -187,10 +187,10 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void txtQuantidadeMP_Leave(object sender, EventArgs e)
         {
-            double intValue;
+            double valor;
             // Formats to four decimals only when the text parses. Otherwise the text is left as
             // typed.
-            if (double.TryParse(txtQuantidadeMP.Text, out intValue))
+            if (double.TryParse(txtQuantidadeMP.Text, out valor))
                 txtQuantidadeMP.Text = double.Parse(txtQuantidadeMP.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
         }
 
@@ -199,8 +199,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void txtLoteMinimo_Leave(object sender, EventArgs e)
         {
-            double intValue;
-            if (double.TryParse(txtLoteMinimo.Text, out intValue))
+            double valor;
+            if (double.TryParse(txtLoteMinimo.Text, out valor))
                 txtLoteMinimo.Text = double.Parse(txtLoteMinimo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
         }
 
@@ -209,8 +209,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void txtQuantidadePI_Leave(object sender, EventArgs e)
         {
-            double intValue;
-            if (double.TryParse(txtQuantidadePI.Text, out intValue))
+            double valor;
+            if (double.TryParse(txtQuantidadePI.Text, out valor))
             {   
                 txtQuantidadePI.Text = double.Parse(txtQuantidadePI.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
                 
@@ -262,8 +262,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         {          
             if (TxtNomeRefugo.Text != "")
             {
-                ControladorCadRefugo controlador = new ControladorCadRefugo();
-                Refugo refugo = controlador.ObterRefugoPorCodgio(long.Parse(TxtCodigoRefugo.Text));
+                ControladorCadRefugo controladorRefugo = new ControladorCadRefugo();
+                Refugo refugo = controladorRefugo.ObterRefugoPorCodgio(long.Parse(TxtCodigoRefugo.Text));
                 refugo.Quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
                 refugo.Percentual = decimal.Parse(TxtPercentualRefugo.Text);
 
@@ -291,11 +291,11 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void TxtQuantidadeRefugo_Leave(object sender, EventArgs e)
         {
-            decimal intValue;
+            decimal valor;
             // Unlike the raw material and intermediate boxes, a non-numeric value here is replaced
             // by zero. The quantity/percentage conversions therefore always find a number after
             // the box loses focus.
-            if (decimal.TryParse(TxtQuantidadeRefugo.Text, out intValue))
+            if (decimal.TryParse(TxtQuantidadeRefugo.Text, out valor))
                 TxtQuantidadeRefugo.Text = decimal.Parse(TxtQuantidadeRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
             else
                 TxtQuantidadeRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
@@ -306,8 +306,8 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// </summary>
         private void TxtPercentualRefugo_Leave(object sender, EventArgs e)
         {
-            decimal intValue;
-            if (decimal.TryParse(TxtPercentualRefugo.Text, out intValue))
+            decimal valor;
+            if (decimal.TryParse(TxtPercentualRefugo.Text, out valor))
                 TxtPercentualRefugo.Text = decimal.Parse(TxtPercentualRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
             else
                 TxtPercentualRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
@@ -527,11 +527,11 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 if (e.KeyChar == (char) Keys.Enter)
                 {
                     decimal percentual = decimal.Parse(TxtPercentualRefugo.Text);
-                    decimal quantidade = decimal.Parse(txtQtdePorCarga.Text);
+                    decimal quantidadePorCarga = decimal.Parse(txtQtdePorCarga.Text);
                     // Converts a percentage into a quantity of the load. For example, 200 per load
                     // at 5 percent gives 200 / 100 * 5 = 10.0000. Only Enter triggers it, and only
                     // when both boxes hold numbers.
-                    TxtQuantidadeRefugo.Text = ((quantidade / 100) * percentual).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
+                    TxtQuantidadeRefugo.Text = ((quantidadePorCarga / 100) * percentual).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
                 }
             }
         }
@@ -543,11 +543,11 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 if (UtlValidacao.IsNumeric(TxtQuantidadeRefugo.Text) && UtlValidacao.IsNumeric(txtQtdePorCarga.Text) && decimal.Parse(txtQtdePorCarga.Text) != 0)
                 {
                     decimal quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
-                    decimal quantidadeMP = decimal.Parse(txtQtdePorCarga.Text);
+                    decimal quantidadePorCarga = decimal.Parse(txtQtdePorCarga.Text);
                     // The reverse conversion: 10 out of 200 per load gives 10 / 200 * 100 = 5.0000
                     // percent. When sequenced production is off, the load is forced to 1, so the
                     // percentage is the quantity times 100 (0.05 gives 5.0000).
-                    TxtPercentualRefugo.Text = ((quantidade / quantidadeMP) * 100).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
+                    TxtPercentualRefugo.Text = ((quantidade / quantidadePorCarga) * 100).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO));
                 }
             }
         }

@@ -20,7 +20,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
         private void ObterProdutoIntermediario()
         {
-            ControladorCadProdutoAcabado controladorProdudoAcabado = new ControladorCadProdutoAcabado();
+            ControladorCadProdutoAcabado controladorProdutoAcabado = new ControladorCadProdutoAcabado();
             ProdutoAcabado produto = new ProdutoAcabado();
             // An empty code opens the lookup screen. Any other text is looked up as an exact match
             // on "Código".
@@ -30,7 +30,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 tela.ShowDialog();
                 if (tela.CodigoSelecionadoS != "")
                 {
-                    produto = controladorProdudoAcabado.ObterProdutoAcabado(tela.CodigoSelecionadoS);
+                    produto = controladorProdutoAcabado.ObterProdutoAcabado(tela.CodigoSelecionadoS);
                 }
             }
             else
@@ -45,14 +45,14 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 // An empty result leaves the blank product, as ObterOperador does.
                 RetornoConsulta cadastros = retorno.Count > 0 ? retorno[0] : null;
                 if (cadastros != null)
-                    produto = controladorProdudoAcabado.ObterProdutoAcabado(cadastros.Codigo);
+                    produto = controladorProdutoAcabado.ObterProdutoAcabado(cadastros.Codigo);
             }
 
             // If nothing was selected or found, the fields are filled from a blank ProdutoAcabado.
             txtCodigoPI.Text = produto.Codigo.ToString();
             txtNomePI.Text = produto.Nome;
             
-            var produtoERP = controladorProdudoAcabado.ObterProdutoERPPorCodigo(produto.Codigo);
+            var produtoERP = controladorProdutoAcabado.ObterProdutoERPPorCodigo(produto.Codigo);
             cbUnidadePI.DataSource = PreencherComboUnidades(produtoERP.Unidades);
             // The unit is chosen by matching the same "código | nome - sigla" text that
             // PreencherComboUnidades builds. If no item matches, FindString returns -1 and nothing
