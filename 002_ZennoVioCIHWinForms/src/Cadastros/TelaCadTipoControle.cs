@@ -62,8 +62,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
         private void SalvarCadastro()
         {
-            TipoControle objeto = new TipoControle();
-            objeto = PreencherObjeto();
+            TipoControle objeto = PreencherObjeto();
 
             ETipoCRUD tipoCrud;
             // The code "0" marks a new record. It comes from the designer default and from
@@ -120,8 +119,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
 
         private void Excluir()
         {
-            TipoControle objeto = new TipoControle();
-            objeto = PreencherObjeto();
+            TipoControle objeto = PreencherObjeto();
 
             TelaSolicitacaoPermissao tela = new TelaSolicitacaoPermissao(UtlPermissao.Liberacoes,
                EPermissaoFuncionalidade.Cadastros, EPermissaoLiberacao.Excluir, "Nome: " + this.txtTipoControle.Text, "Cadastro Tipo de Controle", true);
