@@ -176,7 +176,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             }
         }
 
-        private void btnCancelar_Click(object sender, EventArgs e)
+        private void btnLimparTela_Click(object sender, EventArgs e)
         {
             LimparTela();
         }
@@ -461,7 +461,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             this.btnLimparTela.TabStop = false;
             this.btnLimparTela.Text = "Limpar Tela";
             this.btnLimparTela.UseVisualStyleBackColor = false;
-            this.btnLimparTela.Click += new EventHandler(this.btnCancelar_Click);
+            this.btnLimparTela.Click += new EventHandler(this.btnLimparTela_Click);
             // 
             // btnSalvar
             // 
