@@ -55,7 +55,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         /// prompt runs before the controller call. If permission is refused, nothing is saved and
         /// no message appears.
         /// </summary>
-        private void SalvarCadastro(ResponsavelTecnico responavel)
+        private void SalvarCadastro(ResponsavelTecnico responsavel)
         {
             ETipoCRUD Acao;
             if (txtCodigo.Text == "0")
@@ -74,7 +74,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             if (!solicPermissao.PermissaoConcedida)
                 return;
 
-            var Resposta = controlador.Salvar(responavel, Acao);
+            var Resposta = controlador.Salvar(responsavel, Acao);
             MessageBoxIcon Icone;
 
             if (Resposta.Status)
