@@ -63,15 +63,14 @@ namespace ForcaDeVendas.Sincronizador
         {
             try
             {
-                preparadorContexto = new SabreFramework.Integracao.PreparadorContextoPrincipalInterop();
-                SabreFramework.Seguranca.Interfaces.ICredencial credencial = new Credencial(dtoCredencial.Login, dtoCredencial.CodigoUsuario.ToString());
+                preparadorContexto = new PreparadorContextoPrincipalInterop();
+                ICredencial credencial = new Credencial(dtoCredencial.Login, dtoCredencial.CodigoUsuario.ToString());
                 credencial.Codigo = dtoCredencial.CodigoUsuario;
                 preparadorContexto.Credencial = credencial;
                 IEmpresa empresa = SabreComum.PrototipoCriador.Criadores.DominioProblema.CriadorConceitosEmpresa.CrieEmpresa();
                 empresa.CodigoVb6 = dtoCredencial.CodigoEmpresa.ToString();
                 preparadorContexto.AdicioneItemContextoPrincipal(ConstantesSabre.ObtenhaInstancia().EmpresaLogada, empresa);
                 preparadorContexto.DefinaConexaoAtiva(dtoCredencial.CodigoEmpresa.ToString());
-                IPrincipal principal = SabreFramework.Seguranca.Contexto.ContextoPrincipal.Principal;
                 IServicoPreparacaoContextoInicial servicoContexto = SabreComum.PrototipoCriador.Criadores.Fachada.CriadorServicoPreparacaoContextoInicial.CrieServico();
                 servicoContexto.InicieContextoAplicacao();
                 return true;
@@ -107,14 +106,12 @@ namespace ForcaDeVendas.Sincronizador
                             var doc = new XmlDocument();
                             doc.Load(new MemoryStream(File.ReadAllBytes(fileInfo.FullName)));
 
-                            XmlNodeList elemList;
                             string OC = "";
-                            string docXmlStr = "";
                             string docStr = "";
 
                             // If several authentication nodes exist, the last one wins. With no node,
                             // OC and docStr stay empty.
-                            elemList = doc.GetElementsByTagName("ObjetoAutenticacao");
+                            XmlNodeList elemList = doc.GetElementsByTagName("ObjetoAutenticacao");
                             foreach (XmlNode node in elemList)
                             {
                                 OC = node.InnerXml;
@@ -245,7 +242,7 @@ namespace ForcaDeVendas.Sincronizador
                             // Converts to the stock unit before comparing. For example, 3 boxes
                             // with factor 12 gives 36 units, checked against the stock quantity.
                             decimal quantidade = itemPedido.Quantidade * itemPedido.FatorConversao;
-                            decimal quantidadeEstoque = (decimal)fachada.ObtenhaQuantidadeNoEstoque(itemPedido.Produto.Codigo);
+                            decimal quantidadeEstoque = fachada.ObtenhaQuantidadeNoEstoque(itemPedido.Produto.Codigo);
                             // An empty product code counts as lacking stock.
                             if (!string.IsNullOrEmpty(itemPedido.Produto.Codigo) && quantidade <= quantidadeEstoque)
                                 exportarParaFaturamento = true;
@@ -420,7 +417,7 @@ namespace ForcaDeVendas.Sincronizador
         /// </summary>
         private bool insereClientes(XmlDocument doc, string OC)
         {
-            Retorno retorno = new Retorno();
+            Retorno retorno;
             string docStr = "";
             XmlNodeList elemList = doc.GetElementsByTagName("ClientesMblJsonList");
             foreach (XmlNode node in elemList)
