@@ -106,29 +106,29 @@ namespace ForcaDeVendas.Sincronizador
                             var doc = new XmlDocument();
                             doc.Load(new MemoryStream(File.ReadAllBytes(fileInfo.FullName)));
 
-                            string OC = "";
-                            string docStr = "";
+                            string inicioObjetoComunicacao = "";
+                            string jsonAutenticacao = "";
 
                             // If several authentication nodes exist, the last one wins. With no node,
-                            // OC and docStr stay empty.
+                            // inicioObjetoComunicacao and jsonAutenticacao stay empty.
                             XmlNodeList elemList = doc.GetElementsByTagName("ObjetoAutenticacao");
                             foreach (XmlNode node in elemList)
                             {
-                                OC = node.InnerXml;
-                                // docStr drops the first 9 and last 3 characters; OC drops one more at
-                                // the end. For 50 characters: docStr keeps 38, OC keeps 37. Text
-                                // shorter than 13 characters makes Substring throw, which the
-                                // file's catch below logs.
-                                docStr = OC.Substring(9, OC.Length - 9 - 3);
-                                // OC is later placed in front of each section payload with a comma,
-                                // building the text that each section parses.
-                                OC = OC.Substring(9, OC.Length - 9 - 4);
+                                inicioObjetoComunicacao = node.InnerXml;
+                                // jsonAutenticacao drops the first 9 and last 3 characters; inicioObjetoComunicacao
+                                // drops one more at the end. For 50 characters: jsonAutenticacao keeps 38,
+                                // inicioObjetoComunicacao keeps 37. Text shorter than 13 characters makes Substring
+                                // throw, which the file's catch below logs.
+                                jsonAutenticacao = inicioObjetoComunicacao.Substring(9, inicioObjetoComunicacao.Length - 9 - 3);
+                                // inicioObjetoComunicacao is later placed in front of each section payload with a
+                                // comma, building the text that each section parses.
+                                inicioObjetoComunicacao = inicioObjetoComunicacao.Substring(9, inicioObjetoComunicacao.Length - 9 - 4);
                             }
 
                             // Only the credential is used from this parse.
-                            ObjetoComunicacao objComuns = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MovimentacaoMbl>(docStr);
-                            DTOCredencial cred = objComuns.ObjetoAutenticacao as DTOCredencial;
-                            if (ImportarArquivos(cred, doc, OC))
+                            ObjetoComunicacao objetoComunicacao = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MovimentacaoMbl>(jsonAutenticacao);
+                            DTOCredencial cred = objetoComunicacao.ObjetoAutenticacao as DTOCredencial;
+                            if (ImportarArquivos(cred, doc, inicioObjetoComunicacao))
                             {  
                                 // Archiving comes before deletion, so a zip failure throws past the
                                 // delete and the file stays pending.
@@ -171,22 +171,22 @@ namespace ForcaDeVendas.Sincronizador
         /// Clients go first because the later sections look clients up by CPF/CNPJ. The first
         /// failing section returns false, while the sections before it stay saved.
         /// </summary>
-        public bool ImportarArquivos(DTOCredencial dtoCredencial, XmlDocument doc, string OC)
+        public bool ImportarArquivos(DTOCredencial dtoCredencial, XmlDocument doc, string inicioObjetoComunicacao)
         {            
             if (!PreparaContextoConexao(dtoCredencial))
                 return false;
             if (AutenticaAparelho(dtoCredencial.ToAparelhoMbl()))
             {
-                if (!insereClientes(doc, OC))
+                if (!insereClientes(doc, inicioObjetoComunicacao))
                     return false;
 
-                if (!insereMotivosNaoVenda(doc, OC))
+                if (!insereMotivosNaoVenda(doc, inicioObjetoComunicacao))
                     return false;
 
-                if (!InsereAgenda(doc, OC))
+                if (!InsereAgenda(doc, inicioObjetoComunicacao))
                     return false;
 
-                if (!insereMovimentacoes(doc, OC))
+                if (!insereMovimentacoes(doc, inicioObjetoComunicacao))
                     return false;
                
                 // Runs over every pending order, not only this file's. The context is already
@@ -292,20 +292,20 @@ namespace ForcaDeVendas.Sincronizador
         /// characters leave 172. The first failing node stops the section, and orders saved before
         /// it remain.
         /// </summary>
-        private bool insereMovimentacoes(XmlDocument doc, string OC)
+        private bool insereMovimentacoes(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string docStr = "";
+            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("MovimentacoesMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    docStr = node.InnerXml;
-                    docStr = docStr.Substring(25, docStr.Length - 25 - 3);
+                    json = node.InnerXml;
+                    json = json.Substring(25, json.Length - 25 - 3);
 
-                    docStr = OC + "," + docStr;
+                    json = inicioObjetoComunicacao + "," + json;
 
-                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MovimentacaoMbl>(docStr);
+                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MovimentacaoMbl>(json);
 
                     MovimentacaoMbl movimentacao = objRetorno.ObjetoRetorno as MovimentacaoMbl;
                     if (movimentacao == null)
@@ -343,20 +343,20 @@ namespace ForcaDeVendas.Sincronizador
             return true;
         }
 
-        private void insereVersao(XmlDocument doc, string OC)
+        private void insereVersao(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string docStr = "";
+            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("VersaoProdutoJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    docStr = node.InnerXml;
-                    docStr = docStr.Substring(25, docStr.Length - 25 - 3);
+                    json = node.InnerXml;
+                    json = json.Substring(25, json.Length - 25 - 3);
 
-                    docStr = OC + "," + docStr;
+                    json = inicioObjetoComunicacao + "," + json;
 
-                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<VersaoProdutos>(docStr);
+                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<VersaoProdutos>(json);
 
                     VersaoProdutos versao = objRetorno.ObjetoRetorno as VersaoProdutos;
                     if (versao == null)
@@ -373,20 +373,20 @@ namespace ForcaDeVendas.Sincronizador
         /// <summary>
         /// The lookup by CPF/CNPJ runs only when the device sent client code 0.
         /// </summary>
-        private bool insereMotivosNaoVenda(XmlDocument doc, string OC)
+        private bool insereMotivosNaoVenda(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string docStr = "";
+            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("MotivosNaoVendaMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    docStr = node.InnerXml;
-                    docStr = docStr.Substring(25, docStr.Length - 25 - 3);
+                    json = node.InnerXml;
+                    json = json.Substring(25, json.Length - 25 - 3);
 
-                    docStr = OC + "," + docStr;
+                    json = inicioObjetoComunicacao + "," + json;
 
-                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MotivoNaoVendaCliente>(docStr);
+                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<MotivoNaoVendaCliente>(json);
 
                     MotivoNaoVendaCliente motivo = objRetorno.ObjetoRetorno as MotivoNaoVendaCliente;
                     if (motivo == null)
@@ -415,21 +415,21 @@ namespace ForcaDeVendas.Sincronizador
         /// A client with no match by CPF/CNPJ is created; otherwise the existing record is updated
         /// under its back-office code. A false Status or an exception stops the section.
         /// </summary>
-        private bool insereClientes(XmlDocument doc, string OC)
+        private bool insereClientes(XmlDocument doc, string inicioObjetoComunicacao)
         {
             Retorno retorno;
-            string docStr = "";
+            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("ClientesMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    docStr = node.InnerXml;
-                    docStr = docStr.Substring(25, docStr.Length - 25 - 3);
+                    json = node.InnerXml;
+                    json = json.Substring(25, json.Length - 25 - 3);
 
-                    docStr = OC + "," + docStr;
+                    json = inicioObjetoComunicacao + "," + json;
 
-                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<ClienteMbl>(docStr);
+                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<ClienteMbl>(json);
 
                     ClienteMbl cliente = objRetorno.ObjetoRetorno as ClienteMbl;
                     if (cliente == null)
@@ -489,20 +489,20 @@ namespace ForcaDeVendas.Sincronizador
         /// A schedule with code 0 is created; any other code is edited. The client is resolved by
         /// CPF/CNPJ only when the device sent client code 0.
         /// </summary>
-        private bool InsereAgenda(XmlDocument doc, string OC)
+        private bool InsereAgenda(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string docStr = "";
+            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("AgendasMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    docStr = node.InnerXml;
-                    docStr = docStr.Substring(25, docStr.Length - 25 - 3);
+                    json = node.InnerXml;
+                    json = json.Substring(25, json.Length - 25 - 3);
 
-                    docStr = OC + "," + docStr;
+                    json = inicioObjetoComunicacao + "," + json;
 
-                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<AgendaVisita>(docStr);
+                    ObjetoComunicacao objRetorno = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<AgendaVisita>(json);
 
                     AgendaVisita agendaVisita = objRetorno.ObjetoRetorno as AgendaVisita;
                     if (agendaVisita == null)
