@@ -294,13 +294,12 @@ namespace ForcaDeVendas.Sincronizador
         /// </summary>
         private bool insereMovimentacoes(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("MovimentacoesMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    json = node.InnerXml;
+                    string json = node.InnerXml;
                     json = json.Substring(25, json.Length - 25 - 3);
 
                     json = inicioObjetoComunicacao + "," + json;
@@ -345,13 +344,12 @@ namespace ForcaDeVendas.Sincronizador
 
         private void insereVersao(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("VersaoProdutoJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    json = node.InnerXml;
+                    string json = node.InnerXml;
                     json = json.Substring(25, json.Length - 25 - 3);
 
                     json = inicioObjetoComunicacao + "," + json;
@@ -375,13 +373,12 @@ namespace ForcaDeVendas.Sincronizador
         /// </summary>
         private bool insereMotivosNaoVenda(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("MotivosNaoVendaMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    json = node.InnerXml;
+                    string json = node.InnerXml;
                     json = json.Substring(25, json.Length - 25 - 3);
 
                     json = inicioObjetoComunicacao + "," + json;
@@ -418,13 +415,12 @@ namespace ForcaDeVendas.Sincronizador
         private bool insereClientes(XmlDocument doc, string inicioObjetoComunicacao)
         {
             Retorno retorno;
-            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("ClientesMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    json = node.InnerXml;
+                    string json = node.InnerXml;
                     json = json.Substring(25, json.Length - 25 - 3);
 
                     json = inicioObjetoComunicacao + "," + json;
@@ -491,13 +487,12 @@ namespace ForcaDeVendas.Sincronizador
         /// </summary>
         private bool InsereAgenda(XmlDocument doc, string inicioObjetoComunicacao)
         {
-            string json = "";
             XmlNodeList elemList = doc.GetElementsByTagName("AgendasMblJsonList");
             foreach (XmlNode node in elemList)
             {
                 try
                 {
-                    json = node.InnerXml;
+                    string json = node.InnerXml;
                     json = json.Substring(25, json.Length - 25 - 3);
 
                     json = inicioObjetoComunicacao + "," + json;
