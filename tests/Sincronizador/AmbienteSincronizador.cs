@@ -84,7 +84,7 @@ namespace Tests.Sincronizador
             return caminho;
         }
 
-        /// <summary>A device file in the format of gaps-001 §4: authentication, then sections "tag" → ObjetoRetorno JSON.</summary>
+        /// <summary>A device file: authentication, then sections "tag" → ObjetoRetorno JSON.</summary>
         protected static string Arquivo(string chave, params string[] secoes)
         {
             string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><Sincronizacao><ObjetoAutenticacao><![CDATA[{\"ObjetoAutenticacao\":{\"Login\":\"vendedor1\",\"CodigoUsuario\":1,\"CodigoEmpresa\":1,\"ChaveAutenticacao\":\"" + chave + "\",\"Modelo\":\"SM-T295\",\"Descricao\":\"Tablet\"}}]]></ObjetoAutenticacao>";
