@@ -263,7 +263,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             if (TxtNomeRefugo.Text != "")
             {
                 ControladorCadRefugo controladorRefugo = new ControladorCadRefugo();
-                Refugo refugo = controladorRefugo.ObterRefugoPorCodgio(long.Parse(TxtCodigoRefugo.Text));
+                Refugo refugo = controladorRefugo.ObterRefugoPorCodigo(long.Parse(TxtCodigoRefugo.Text));
                 refugo.Quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
                 refugo.Percentual = decimal.Parse(TxtPercentualRefugo.Text);
 

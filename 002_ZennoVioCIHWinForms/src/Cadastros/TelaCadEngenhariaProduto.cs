@@ -74,7 +74,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 // lookups use the string CodigoSelecionadoS.
                 if (tela.CodigoSelecionado > 0)
                 {
-                    refugo = controladorRefugo.ObterRefugoPorCodgio(tela.CodigoSelecionado);
+                    refugo = controladorRefugo.ObterRefugoPorCodigo(tela.CodigoSelecionado);
                 }
             }
             else
@@ -88,7 +88,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 var retorno = new CtrlConsultaCadastros().Consultar(filtroConsulta);
                 RetornoConsulta cadastros = retorno.Count > 0 ? retorno[0] : null;
                 if (cadastros != null)
-                    refugo = controladorRefugo.ObterRefugoPorCodgio(long.Parse(cadastros.Codigo));
+                    refugo = controladorRefugo.ObterRefugoPorCodigo(long.Parse(cadastros.Codigo));
             }
 
             TxtCodigoRefugo.Text = refugo.Codigo.ToString();

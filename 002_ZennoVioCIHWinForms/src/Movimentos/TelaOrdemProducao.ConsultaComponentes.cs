@@ -180,7 +180,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 tela.ShowDialog();
                 if (tela.CodigoSelecionadoS != "")
                 {
-                    refugo = controladorRefugo.ObterRefugoPorCodgio(tela.CodigoSelecionado);
+                    refugo = controladorRefugo.ObterRefugoPorCodigo(tela.CodigoSelecionado);
                 }
             }
             else
@@ -195,7 +195,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 List<RetornoConsulta> retornoPesquisa = consultaCadastros.Consultar(consulta);
                 var selecionado = retornoPesquisa.Count > 0 ? retornoPesquisa[0] : null;
                 if (selecionado != null)
-                    refugo = controladorRefugo.ObterRefugoPorCodgio(long.Parse(selecionado.Codigo));
+                    refugo = controladorRefugo.ObterRefugoPorCodigo(long.Parse(selecionado.Codigo));
             }
 
             TxtCodigoRefugo.Text = refugo.Codigo.ToString();

@@ -682,7 +682,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             if (TxtNomeRefugo.Text != "")
             {
                 var controle = new ControladorCadRefugo();
-                var refugo = controle.ObterRefugoPorCodgio(long.Parse(TxtCodigoRefugo.Text));
+                var refugo = controle.ObterRefugoPorCodigo(long.Parse(TxtCodigoRefugo.Text));
                 refugo.Quantidade = decimal.Parse(TxtQuantidadeRefugo.Text);
                 refugo.Percentual = decimal.Parse(TxtPercentualRefugo.Text);
                 // Scrap cost is quantity times unit cost; for example 4 at 2.50 gives 10.00.

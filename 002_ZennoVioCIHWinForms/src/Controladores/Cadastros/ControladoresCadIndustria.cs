@@ -35,7 +35,7 @@ namespace ZennoVio.Controladores.Cadastros
     public class ControladorCadRefugo
     {
         /// <summary>The scrap item with that code, or a blank one.</summary>
-        public Refugo ObterRefugoPorCodgio(long codigo)
+        public Refugo ObterRefugoPorCodigo(long codigo)
         {
             return new FachadaCadastrosIndustria().Consultar<Refugo>(codigo) ?? new Refugo();
         }
