@@ -96,7 +96,7 @@ namespace Tests.Industria
         [Fact]
         public void Tempos_de_mais_de_24_horas_sao_horas_e_nao_dias()
         {
-            var tempo = UtlFormatacao.ConverteParaTimeSapn("0025:30:00");
+            var tempo = UtlFormatacao.ConverteParaTimeSpan("0025:30:00");
             Assert.Equal(25.5, tempo.TotalHours);
             Assert.Equal("0051:00:00", UtlFormatacao.FormatarHoraMinutoSegundo(tempo + tempo));
         }

@@ -474,7 +474,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
                 // Cost is the hourly rate times the total hours in HorasTrabalhadas. TotalHours is
                 // a double, and it goes through text to reach a decimal. With 25.00 per hour and
                 // "01:30:00", the cost is 25.00 × 1.5 = 37.50.
-                mo.CustoMaoDeObra = mo.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(mo.HorasTrabalhadas).TotalHours.ToString());
+                mo.CustoMaoDeObra = mo.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(mo.HorasTrabalhadas).TotalHours.ToString());
 
                 // The work centre is the one selected on the labour tab, where the combo was filled.
                 this.EngProd.Plano.CentrosTrabalho[gridMOCentroTrabalho.CurrentRow.Index].MaoDeObras.Add(mo);

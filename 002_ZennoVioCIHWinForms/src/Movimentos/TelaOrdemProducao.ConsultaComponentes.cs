@@ -71,7 +71,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 // total for the plan time: a rate of 20 over 01:30:00 gives 30.
                 // AtualizarValoresTela later divides by the time to get the rate back, so the two
                 // must use the same conversion.
-                ct.CustoOperacao = ct.CustoOperacao == 0 ? 0 : ct.CustoOperacao * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(ct.TempoProducao).TotalHours.ToString());
+                ct.CustoOperacao = ct.CustoOperacao == 0 ? 0 : ct.CustoOperacao * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(ct.TempoProducao).TotalHours.ToString());
                 foreach (IMateriaPrima mp in ct.MateriasPrimas)
                 {
                     mp.CustoTotal = mp.Quantidade * mp.CustoUnitario;
@@ -86,11 +86,11 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 }
                 foreach (IEstacaoTrabalho est in ct.EstacoesTrabalho)
                 {
-                    est.CustoOperacao = est.CustoOperacao == 0 ? 0 : est.CustoOperacao * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao).TotalHours.ToString());
+                    est.CustoOperacao = est.CustoOperacao == 0 ? 0 : est.CustoOperacao * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(est.TempoProducao).TotalHours.ToString());
                 }
                 foreach (IMaquina maq in ct.Maquinas)
                 {
-                    maq.CustoOperacao = maq.CustoOperacao == 0 ? 0 : maq.CustoOperacao * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao).TotalHours.ToString());
+                    maq.CustoOperacao = maq.CustoOperacao == 0 ? 0 : maq.CustoOperacao * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(maq.TempoProducao).TotalHours.ToString());
                 }
                 foreach (IMaoDeObra mdo in ct.MaoDeObras)
                 {
@@ -230,7 +230,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             // it was.
             if (double.TryParse(txtQuantidadeCarga.Text, out quantidadeCarga) && quantidadeCarga > 0)
             {
-                TimeSpan ciclo = UtlFormatacao.ConverteParaTimeSapn(mskCiclo.Text);
+                TimeSpan ciclo = UtlFormatacao.ConverteParaTimeSpan(mskCiclo.Text);
                 // Rescales by the ratio new/old batch count: a 02:00:00 cycle with QuantidadeAtual
                 // 2 and a new count of 3 becomes 03:00:00. A QuantidadeAtual of 0 makes this a
                 // double division by zero, so the ticks become infinite or NaN before the cast to
@@ -244,14 +244,14 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     // Recovers the hourly rate from the stored total before the time changes: a
                     // cost of 50 over 02:30:00 gives 20 per hour. This must run before
                     // TempoProducao is overwritten, or the rate would be taken from the new time.
-                    decimal custoOperacaoUnitario = centroTrabalho.CustoOperacao == 0 ? 0 : centroTrabalho.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(centroTrabalho.TempoProducao).TotalHours.ToString());
+                    decimal custoOperacaoUnitario = centroTrabalho.CustoOperacao == 0 ? 0 : centroTrabalho.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(centroTrabalho.TempoProducao).TotalHours.ToString());
 
-                    TimeSpan t = UtlFormatacao.ConverteParaTimeSapn(centroTrabalho.TempoProducao.ToString());
+                    TimeSpan t = UtlFormatacao.ConverteParaTimeSpan(centroTrabalho.TempoProducao.ToString());
                     t = TimeSpan.FromTicks((long)((t.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                     centroTrabalho.TempoProducao = UtlFormatacao.FormatarHoraMinutoSegundo(t);
                     // Cost is rebuilt from the rescaled time, so with the 20 per hour rate above
                     // and a new time of 05:00:00 it becomes 100.
-                    centroTrabalho.CustoOperacao = custoOperacaoUnitario * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(centroTrabalho.TempoProducao).TotalHours.ToString());
+                    centroTrabalho.CustoOperacao = custoOperacaoUnitario * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(centroTrabalho.TempoProducao).TotalHours.ToString());
                     foreach (IMateriaPrima mp in centroTrabalho.MateriasPrimas)
                     {
                         // Quantities scale by the same ratio as the times: 10 units for a batch
@@ -274,30 +274,30 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                     {
                         // Each station keeps its own rate, taken from its cost and time before the
                         // rescale, so stations with different rates stay independent.
-                        decimal custoOperacaoUnitarioEst = est.CustoOperacao == 0 ? 0 : est.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao).TotalHours.ToString());
+                        decimal custoOperacaoUnitarioEst = est.CustoOperacao == 0 ? 0 : est.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(est.TempoProducao).TotalHours.ToString());
 
-                        TimeSpan te = UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao.ToString());
+                        TimeSpan te = UtlFormatacao.ConverteParaTimeSpan(est.TempoProducao.ToString());
                         te = TimeSpan.FromTicks((long)((te.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                         est.TempoProducao = UtlFormatacao.FormatarHoraMinutoSegundo(te);
-                        est.CustoOperacao = custoOperacaoUnitarioEst * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(est.TempoProducao).TotalHours.ToString());
+                        est.CustoOperacao = custoOperacaoUnitarioEst * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(est.TempoProducao).TotalHours.ToString());
                     }
                     foreach (IMaquina maq in centroTrabalho.Maquinas)
                     {
-                        decimal custoOperacaoUnitarioMaq = maq.CustoOperacao == 0 ? 0 : maq.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao).TotalHours.ToString());
+                        decimal custoOperacaoUnitarioMaq = maq.CustoOperacao == 0 ? 0 : maq.CustoOperacao / decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(maq.TempoProducao).TotalHours.ToString());
 
-                        TimeSpan tm = UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao.ToString());
+                        TimeSpan tm = UtlFormatacao.ConverteParaTimeSpan(maq.TempoProducao.ToString());
                         tm = TimeSpan.FromTicks((long)((tm.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                         maq.TempoProducao = UtlFormatacao.FormatarHoraMinutoSegundo(tm);
-                        maq.CustoOperacao = custoOperacaoUnitarioMaq * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(maq.TempoProducao).TotalHours.ToString());
+                        maq.CustoOperacao = custoOperacaoUnitarioMaq * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(maq.TempoProducao).TotalHours.ToString());
                     }
                     foreach (IMaoDeObra mdo in centroTrabalho.MaoDeObras)
                     {
-                        TimeSpan td = UtlFormatacao.ConverteParaTimeSapn(mdo.HorasTrabalhadas);
+                        TimeSpan td = UtlFormatacao.ConverteParaTimeSpan(mdo.HorasTrabalhadas);
                         td = TimeSpan.FromTicks((long)((td.Ticks / (double.Parse(QuantidadeAtual.ToString()))) * double.Parse(txtQuantidadeCarga.Text)));
                         mdo.HorasTrabalhadas = UtlFormatacao.FormatarHoraMinutoSegundo(td);
                         // Labour cost is derived from CustoHora and the rescaled hours instead of
                         // the previous total: 12 per hour over 04:00:00 gives 48.
-                        mdo.CustoMaoDeObra = mdo.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(mdo.HorasTrabalhadas).TotalHours.ToString());
+                        mdo.CustoMaoDeObra = mdo.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(mdo.HorasTrabalhadas).TotalHours.ToString());
                     }
                 }
                 centrosTrabalhoBindingSource.ResetBindings(false);

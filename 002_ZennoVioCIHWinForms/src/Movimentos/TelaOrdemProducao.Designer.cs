@@ -391,7 +391,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
 
         private static object CustoHora(decimal custo, string tempo)
         {
-            double horas = UtlFormatacao.ConverteParaTimeSapn(tempo).TotalHours;
+            double horas = UtlFormatacao.ConverteParaTimeSpan(tempo).TotalHours;
             return horas > 0 ? (custo / (decimal)horas).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.QUATRO)) : "0";
         }
 

@@ -367,7 +367,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 maoDeObra.CustoHora = operador.CustoOperacional;
                 // Labour cost is the hourly cost times the worked hours; for example 1:30 worked
                 // at 20.00 per hour gives 1.5 × 20.00 = 30.00.
-                maoDeObra.CustoMaoDeObra = maoDeObra.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSapn(maoDeObra.HorasTrabalhadas).TotalHours.ToString());
+                maoDeObra.CustoMaoDeObra = maoDeObra.CustoHora * decimal.Parse(UtlFormatacao.ConverteParaTimeSpan(maoDeObra.HorasTrabalhadas).TotalHours.ToString());
                 // The labour goes to the work centre selected in the raw-materials grid, matched
                 // by row index.
                 ordemProducao.Plano.CentrosTrabalho[gridMPCentroTrabalho.CurrentRow.Index].MaoDeObras.Add(maoDeObra);

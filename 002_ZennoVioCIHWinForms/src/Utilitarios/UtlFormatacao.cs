@@ -12,7 +12,7 @@ namespace ZennoVio.Utilitarios
         }
 
         /// <summary>Reads a duration written "HHHH:mm:ss" (hours may pass 24); blank parts count as zero.</summary>
-        public static TimeSpan ConverteParaTimeSapn(string tempo)
+        public static TimeSpan ConverteParaTimeSpan(string tempo)
         {
             string[] partes = (tempo ?? "").Split(':');
             long[] valores = new long[3];

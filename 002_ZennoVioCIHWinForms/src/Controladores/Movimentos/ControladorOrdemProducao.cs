@@ -248,12 +248,12 @@ namespace ZennoVio.Controladores.Movimentos
                 return new Retorno(false, "Ordem de Produção não encontrada!");
             List<ApontamentoProducao> apontamentos = fachada.ObterApontamentos(gravada.Codigo);
             Func<long, decimal> horas = mov => (decimal)apontamentos.Where(a => a.TipoApontamento == ETipoApontamento.ApontamentoTempo && a.CodigoComponenteMov == mov)
-                .Sum(a => UtlFormatacao.ConverteParaTimeSapn(a.Tempo).TotalHours);
+                .Sum(a => UtlFormatacao.ConverteParaTimeSpan(a.Tempo).TotalHours);
             Func<long, decimal> quantidade = mov => apontamentos.Where(a => a.TipoApontamento == ETipoApontamento.ApontamentoProdutoConsumo && a.CodigoComponenteMov == mov).Sum(a => a.Quantidade);
             List<ICustoProducao> custos = new List<ICustoProducao>();
             Action<string, object, string, long, string, decimal> tempo = (tipo, codigo, nome, mov, previsto, custoPrevisto) =>
             {
-                decimal horasPrevistas = (decimal)UtlFormatacao.ConverteParaTimeSapn(previsto).TotalHours;
+                decimal horasPrevistas = (decimal)UtlFormatacao.ConverteParaTimeSpan(previsto).TotalHours;
                 decimal real = horas(mov);
                 custos.Add(new CustoProducao { Componente = tipo, CodigoComponente = codigo.ToString(), NomeComponente = nome, QuantidadePrevista = horasPrevistas, CustoPrevisto = custoPrevisto, Quantidade = real, Custo = horasPrevistas == 0 ? 0 : custoPrevisto / horasPrevistas * real });
             };
@@ -269,7 +269,7 @@ namespace ZennoVio.Controladores.Movimentos
                 foreach (IMaoDeObra mo in ct.MaoDeObras)
                 {
                     decimal real = horas(mo.CodigoCompMov);
-                    custos.Add(new CustoProducao { Componente = "Mão de Obra", CodigoComponente = mo.CodigoOperador.ToString(), NomeComponente = mo.NomeOperador, QuantidadePrevista = (decimal)UtlFormatacao.ConverteParaTimeSapn(mo.HorasTrabalhadas).TotalHours, CustoPrevisto = mo.CustoMaoDeObra, Quantidade = real, Custo = real * mo.CustoHora });
+                    custos.Add(new CustoProducao { Componente = "Mão de Obra", CodigoComponente = mo.CodigoOperador.ToString(), NomeComponente = mo.NomeOperador, QuantidadePrevista = (decimal)UtlFormatacao.ConverteParaTimeSpan(mo.HorasTrabalhadas).TotalHours, CustoPrevisto = mo.CustoMaoDeObra, Quantidade = real, Custo = real * mo.CustoHora });
                 }
                 foreach (IMateriaPrima mp in ct.MateriasPrimas)
                     item("Matéria Prima", mp.Codigo, mp.Nome, quantidade(mp.CodigoMPMov), mp.Quantidade, mp.CustoUnitario);
@@ -344,7 +344,7 @@ namespace ZennoVio.Controladores.Movimentos
                     apontamento.Status = ordem.Status;
                     break;
                 case ETipoApontamento.ApontamentoTempo:
-                    if (UtlFormatacao.ConverteParaTimeSapn(apontamento.Tempo) <= TimeSpan.Zero)
+                    if (UtlFormatacao.ConverteParaTimeSpan(apontamento.Tempo) <= TimeSpan.Zero)
                         return new Retorno(false, "Informe o tempo trabalhado!");
                     ICentroTrabalho centro = centros.FirstOrDefault(c => c.CodigoNoMovimento == apontamento.CodigoComponenteMov);
                     if (centro != null)
