@@ -36,7 +36,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
         private Label lblF10;
         private Label lblF4;
         private Label lblF3;
-        private Label lblF2;
+        private Label lblF6;
         private Label lblF1;
 
         public TelaCadTipoControle()
@@ -246,7 +246,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             this.lblF10 = new Label();
             this.lblF4 = new Label();
             this.lblF3 = new Label();
-            this.lblF2 = new Label();
+            this.lblF6 = new Label();
             this.lblF1 = new Label();
             this.btnSair = new Button();
             this.btnExcluir = new Button();
@@ -348,7 +348,7 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             this.PainelAtalhosBotoes.Controls.Add(this.lblF10);
             this.PainelAtalhosBotoes.Controls.Add(this.lblF4);
             this.PainelAtalhosBotoes.Controls.Add(this.lblF3);
-            this.PainelAtalhosBotoes.Controls.Add(this.lblF2);
+            this.PainelAtalhosBotoes.Controls.Add(this.lblF6);
             this.PainelAtalhosBotoes.Controls.Add(this.lblF1);
             this.PainelAtalhosBotoes.Location = new Point(-1, 56);
             this.PainelAtalhosBotoes.Name = "PainelAtalhosBotoes";
@@ -391,17 +391,17 @@ namespace ZennoVio.CIH_WinForms.Cadastros
             this.lblF3.Text = "F3";
             this.lblF3.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // lblF2
+            // lblF6
             // 
-            this.lblF2.FlatStyle = FlatStyle.Flat;
-            this.lblF2.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.lblF2.ForeColor = Color.White;
-            this.lblF2.Location = new Point(254, 3);
-            this.lblF2.Name = "lblF2";
-            this.lblF2.Size = new Size(50, 14);
-            this.lblF2.TabIndex = 1;
-            this.lblF2.Text = "F6";
-            this.lblF2.TextAlign = ContentAlignment.MiddleCenter;
+            this.lblF6.FlatStyle = FlatStyle.Flat;
+            this.lblF6.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.lblF6.ForeColor = Color.White;
+            this.lblF6.Location = new Point(254, 3);
+            this.lblF6.Name = "lblF6";
+            this.lblF6.Size = new Size(50, 14);
+            this.lblF6.TabIndex = 1;
+            this.lblF6.Text = "F6";
+            this.lblF6.TextAlign = ContentAlignment.MiddleCenter;
             // 
             // lblF1
             // 
