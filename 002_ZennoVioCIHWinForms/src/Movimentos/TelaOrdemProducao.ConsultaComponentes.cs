@@ -116,7 +116,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             txtQtdePorCarga.Text = ordemProducao.QuantidadePorCarga.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
             // A new order always starts with one load, so the first rescale divides by the batch
             // count in effect when the product was loaded.
-            txtQuantidadeCarga.Text = decimal.Parse("1").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
+            txtQuantidadeCarga.Text = 1m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
             txtQtdeTotal.Text = (decimal.Parse(txtQtdePorCarga.Text) * decimal.Parse(txtQuantidadeCarga.Text)).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
             chkProducaoSequenciada.Checked = produto.ProducaoSequenciada;
             PreencherComboSaidaPA();
@@ -339,7 +339,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
                 txtNomeMP.Text = "";
                 cbUnidadeMP.DataSource = null;
                 cbUnidadeMP.Items.Clear();
-                txtQuantidadeMP.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
+                txtQuantidadeMP.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Quatro));
                 txtCodigoMP.Focus();
             }
         }

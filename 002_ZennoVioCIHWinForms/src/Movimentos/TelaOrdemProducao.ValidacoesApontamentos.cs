@@ -146,7 +146,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             txtNomePI.Text = "";
             cbUnidadePI.DataSource = null;
             cbUnidadePI.Items.Clear();
-            txtQuantidadePI.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
+            txtQuantidadePI.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
             txtCodigoPI.Focus();
         }
         private void VerificarStatusComponentesParaConclusao()
@@ -663,7 +663,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             if (decimal.TryParse(TxtQuantidadeRefugo.Text, out quantidade))
                 TxtQuantidadeRefugo.Text = decimal.Parse(TxtQuantidadeRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
             else
-                TxtQuantidadeRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
+                TxtQuantidadeRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
 
         }
         private void TxtPercentualRefugo_Leave(object sender, EventArgs e)
@@ -672,7 +672,7 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             if (decimal.TryParse(TxtPercentualRefugo.Text, out percentual))
                 TxtPercentualRefugo.Text = decimal.Parse(TxtPercentualRefugo.Text).ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
             else
-                TxtPercentualRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
+                TxtPercentualRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
         }
         private void BtnAddRefugo_Click(object sender, EventArgs e)
         {
@@ -699,8 +699,8 @@ namespace ZennoVio.CIH_WinForms.Movimentos
             TxtNomeRefugo.Text = "";
             CbUnidadeRefugo.DataSource = null;
             CbUnidadeRefugo.Items.Clear();
-            TxtPercentualRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
-            TxtQuantidadeRefugo.Text = decimal.Parse("0").ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
+            TxtPercentualRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
+            TxtQuantidadeRefugo.Text = 0m.ToString(UtlFormatacao.FormatoCasasDecimais(ECasasDecimais.Custo));
         }
         private void btnAddMP_Click(object sender, EventArgs e)
         {
